@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PatternPoint : MonoBehaviour
+{
+    public PatternEvent m_PatternEvent;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LoginTest : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using CYNOVIA.Common.Utils;
+
+public class ItemBooste : IngameItem {
+
+	protected override void IngameItemAction ()
+	{
+		base.IngameItemAction ();
+		Utils.NormalSingleton<InGameManager>.instance.SuperWarp(m_IngameItemInfo.Get);
+	}
+}

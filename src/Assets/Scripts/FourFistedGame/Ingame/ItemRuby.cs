@@ -1,0 +1,71 @@
+using UnityEngine;
+using CYNOVIA.Common.Utils;
+
+public class ItemRuby : IngameItem {
+
+	float m_Increase;
+	int m_Gold;
+	
+	Vector2 m_Dir = new Vector2();
+
+	protected override void IngameItemAction ()
+	{
+		m_Increase = 0f;
+		m_Gold = m_IngameItemInfo.Get;
+		
+		if(m_Helper_Info != null)
+		{
+			m_Increase += m_Helper_Info.ScoreIncrease;
+		}
+		
+		if(Utils.DontDestroySingleton<InGameDataManager>.instance.m_PlayerData.m_BoosterScore > 0)
+		{
+			m_Increase += Utils.DontDestroySingleton<InGameDataManager>.instance.m_PlayerData.m_BoosterScore;
+		}
+		
+		m_Gold += Mathf.RoundToInt(m_Gold * (m_Increase * 0.01f));
+		
+		Utils.DontDestroySingleton<InGameDataManager>.instance.IngameItemAddData(m_IngameItemInfo.ItemType, m_Gold);
+		
+		UIIngameScore v_UIScore = Utils.NormalSingleton<UIIngamePoolManager>.instance.Get_pool_object<UIIngameScore>("Label_Score");
+		v_UIScore.SetPosition(m_Trans.position);
+		v_UIScore.SetLabelText(m_Gold.ToString());
+		v_UIScore.PlayUI();		
+		
+		base.IngameItemAction ();
+	}
+
+	protected override void _Update ()
+	{
+		if(Utils.NormalSingleton<InGameManager>.instance.MainShip != null && m_Helper_Info != null && m_Helper_Info.Magnet > 0)
+		{
+			if(Vector2.Distance(m_Trans.position, Utils.NormalSingleton<InGameManager>.instance.MainShip.m_Trans.position) < 3f)
+			{
+				m_IsMagnet = true;
+			}
+			else
+			{
+				m_IsMagnet = false;
+			}
+		}
+		else
+		{
+			m_IsMagnet = false;
+		}
+
+		
+		if(!m_IsMagnet)
+		{
+			base._Update();
+		}
+		else
+		{
+			m_Pos = m_Trans.position;
+			m_Dir = Utils.NormalSingleton<InGameManager>.instance.MainShip.m_Trans.position - m_Trans.position;
+			m_Pos.x += m_Dir.normalized.x * (20.0f * Time.deltaTime);
+			m_Pos.y += m_Dir.normalized.y * (20.0f * Time.deltaTime);
+			m_Trans.position = m_Pos;
+		}
+
+	}
+}

@@ -1,0 +1,45 @@
+using System;
+using CYNOVIA.Common.Utils;
+using MiniJSON;
+using UnityEngine;
+
+[Serializable]
+public class table_Mission_Info : table_object_base
+{
+    public int MissionType;
+    public string IconImage;
+    public string TextKey;
+    public int Number;
+    public string Color;
+    public int GiveType;
+    public int Get;
+    public int TargetIndex;
+    public int PlayType;
+}
+
+public class table_Mission : table_base<table_Mission_Info>
+{
+    protected override string binpath
+    {
+        get { return string.Empty; }
+    }
+
+    public override void load_data()
+    {
+        var arr = DontDestroySingleton<data_manager>.instance.user_info.m_GameData.data.MissionInfo;
+        for (int i = 0; i < arr.Length; i++)
+        {
+            try
+            {
+                dataList.Add(arr[i].Index, arr[i]);
+            }
+            catch (Exception e)
+            {
+                Debug.LogError(e.Message);
+                Debug.LogError("type : " + typeof(table_IngameItem_Info) + ", index : " + arr[i].Index);
+            }
+        }
+
+        is_init_finished = true;
+    }
+}
