@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-using CYNOVIA.Common;
 using CYNOVIA.Common.Utils;
 
 public class LoginSystem : NormalSingleton<LoginSystem>

@@ -2,35 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
 using CYNOVIA.Common.Utils;
-using LitJson;
-
-/// <summary>
-/// 튜닝에 사용가능한 기체 및 윙의 리스트의 정보를 모아두는 구조체
-/// </summary>
-public struct SelectTuningFighter
-{   
-    public int m_IsSelect;
-    public DeckShipData m_ShipData;
-
-    public void Init()
-    {
-        m_IsSelect = 0;
-    }
-}
-
-/// <summary>
-/// 튜닝에 사용가능한 윙 리스트의 정보를 모아두는 구조체
-/// </summary>
-public struct SelectTuningWing
-{
-    public int m_IsSelect;
-    public DeckWingData m_WingData;
-
-    public void Init()
-    {
-        m_IsSelect = 0;
-    }
-}
 
 public class UISynthesis : UiBaseObject<UISynthesis>
 {

@@ -7,7 +7,6 @@ using UnityEngine.SocialPlatforms;
 using UnityEngine.SocialPlatforms.GameCenter;
 
 using CYNOVIA.Common.Utils;
-using gallg.galaxyattackj.store;
 
 using ax.util; 
 public class IOSGameCenterManager :DontDestroySingleton<IOSGameCenterManager>

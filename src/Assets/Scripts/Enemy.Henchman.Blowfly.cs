@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using ArabicSupport;
 using UnityEngine;
-using LitJson;
 using CYNOVIA.Common.Utils;
-using CYNOVIA.Join.Utils;
 using static CYNOVIA.Join.Ingame.SessionRoom;
 
 public class Blowfly : HenchMan

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ArabicSupport;
 using UnityEngine;
-using LitJson;
 using CYNOVIA.Common.Utils;
-using CYNOVIA.Join.Utils;
 using static CYNOVIA.Join.Ingame.SessionRoom;
 
 public class HenchMan : Enemy

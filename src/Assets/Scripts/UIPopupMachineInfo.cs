@@ -246,11 +246,11 @@ public class UIPopupMachineInfo : UiBaseObject<UIPopupMachineInfo>
 
 	public void OnEventBuyButton()
 	{
-		int errorPopupIndex = DontDestroySingleton<data_manager>.instance.PriceBuyCheckPopup((int)(BuyType.Free), m_FreeExperienceInfo.BuyValue, () => OnExitButton());
+		int errorPopupIndex = DontDestroySingleton<data_manager>.instance.PriceBuyCheckPopup((int)(BuyType.CASH), m_FreeExperienceInfo.BuyValue, () => OnExitButton());
 		
 		if (0 >= errorPopupIndex)
 		{
-			NormalSingleton<UIPopupBuyInfo>.instance.SetPopupBuyInfo(m_ShipData.m_Info.PrefabName, m_ShipData.m_Info.NameTextKey, "Contents_Shop_BuyQuestion", string.Empty, 0, GallgUtility.GetUIPriceTypeStr((int)BuyType.Free), m_FreeExperienceInfo.BuyValue,
+			NormalSingleton<UIPopupBuyInfo>.instance.SetPopupBuyInfo(m_ShipData.m_Info.PrefabName, m_ShipData.m_Info.NameTextKey, "Contents_Shop_BuyQuestion", string.Empty, 0, GallgUtility.GetUIPriceTypeStr((int)BuyType.CASH), m_FreeExperienceInfo.BuyValue,
 			() =>
 			{
 				OnExitButton();

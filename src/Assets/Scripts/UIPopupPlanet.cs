@@ -51,7 +51,7 @@ public class UIPopupPlanet : UiBaseObject<UIPopupPlanet>
 			
 			DontDestroySingleton<InGameDataManager>.instance.m_IngameInfomationData.m_IngamePlanetInfo = m_Info;
 			DontDestroySingleton<InGameDataManager>.instance.m_IngameInfomationData.m_IngameType = IngameType.PlanetMode;
-			DontDestroySingleton<MessageManager>.instance.SendMsg(e_message_manager.e_message_inside_game_startmode, new mm_axf_PlayMode(nPlayModeType: 1103, dwDeckIdx: (int)NormalSingleton<UIDeck>.instance.m_BattleDeckType, dwBattleID: 0), m_Info.Index);
+			DontDestroySingleton<MessageManager>.instance.SendMsg(e_message_manager.e_message_inside_game_startmode, new mm_axf_PlayMode(p_Mode: 1103, p_Deck: (int)NormalSingleton<UIDeck>.instance.m_BattleDeckType, p_Index: 0), m_Info.Index);
 		}
 	}
 

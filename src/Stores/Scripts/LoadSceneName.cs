@@ -1,8 +1,6 @@
 using UnityEngine;
-using UnityEngine.UI;
 using ax.util;
 using CYNOVIA.Common.Utils;
-using MC.Iap;
 using UnityEngine.SceneManagement;
 
 public class LoadSceneName : MonoBehaviour

@@ -3,9 +3,7 @@ using UnityEngine;
 using CYNOVIA.Common.Utils;
 using System.Collections;
 using UnityEngine.SceneManagement;
-using UnityEngine.EventSystems;
 using System.Collections.Generic;
-using UnityEngine.UI;
 
 public class LogoScene : MonoBehaviour
 {

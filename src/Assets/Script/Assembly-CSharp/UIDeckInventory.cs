@@ -54,6 +54,21 @@ public class UIDeckInventory : MonoBehaviour, IUIObject
 	{
 	}
 
+	public Vector3 GetTutorialPos()
+	{
+		return Vector3.zero;
+	}
+
+	public System.Action GetTutorialAction()
+	{
+		return null;
+	}
+
+	public Vector2 GetTutorialUiSize()
+	{
+		return Vector2.zero;
+	}
+
 	public void SetDeckInventory(int p_Type)
 	{
 		this.SetInvenShipItem(p_Type);

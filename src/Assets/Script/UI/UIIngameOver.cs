@@ -65,7 +65,7 @@ public class UIIngameOver : MonoBehaviour
 
         if (DontDestroySingleton<UnityAdsManager>.instance.IsAdsViewReady())
         {
-            if (NormalSingleton<InGameManager>.instance.m_IngameAdRewardType == IngameAdRewardType.AdReawrdContinue)
+            if (NormalSingleton<InGameManager>.instance.m_IngameAdRewardType == IngameAdRewardType.AdContinue)
             {
                 m_Label_Ads.text = DontDestroySingleton<TextLocalizeManager>.instance.GetLocalizeText("Popup_Gameover_ADContinue");
             }
@@ -90,7 +90,7 @@ public class UIIngameOver : MonoBehaviour
             }
             else
             {
-                if (NormalSingleton<InGameManager>.instance.m_IngameAdRewardType == IngameAdRewardType.AdReawrdContinue)
+                if (NormalSingleton<InGameManager>.instance.m_IngameAdRewardType == IngameAdRewardType.AdContinue)
                 {
                     m_Label_Ads.text = DontDestroySingleton<TextLocalizeManager>.instance.GetLocalizeText("Popup_Gameover_ADContinue");
                 }
@@ -121,7 +121,7 @@ public class UIIngameOver : MonoBehaviour
 
     public void OnADButtonClick()
     {
-        if (NormalSingleton<InGameManager>.instance.m_IngameAdRewardType == IngameAdRewardType.AdReawrdContinue)
+        if (NormalSingleton<InGameManager>.instance.m_IngameAdRewardType == IngameAdRewardType.AdContinue)
         {
             m_AdReultAction = ADContinueShowResult;
             m_AdCloseAction = () =>

@@ -335,6 +335,22 @@ public class ItemBoxRewardPacket : BoxRewardPacket
 	public BoxResultInfo			BoxInfo;
 }
 
+[Serializable]
+public class BoxRewardData
+{
+    public int ItemType;
+    public int ItemValue;
+    public FaceBookActionRewardMachineData ItemInfo01;
+    public FaceBookActionRewardEtcData ItemInfo02;
+}
+
+[Serializable]
+public class BoxResultInfo
+{
+    public int BoxCount;
+    public int BoxOpenCount;
+}
+
 //==============================================================
 //GameData
 //==============================================================
@@ -429,7 +445,7 @@ public class GameEndResultPacket : ServerResponsePacketStruct
 [Serializable]
 public class RankingListPacket : ServerResponsePacketStruct
 {
-    public RankingData data = null;
+    public RankingData data;
 }
 
 //==============================================================
@@ -438,7 +454,7 @@ public class RankingListPacket : ServerResponsePacketStruct
 [Serializable]
 public class ShopBuyItemPacket : ServerResponsePacketStruct
 {
-    public ShopBuyItemData data = null;
+    public ShopBuyItemData data;
 }
 
 //==============================================================
@@ -447,7 +463,7 @@ public class ShopBuyItemPacket : ServerResponsePacketStruct
 [Serializable]
 public class ShopCashRefreshItemPacket : ServerResponsePacketStruct
 {
-    public ShopCashRefreshItemData data = null;
+    public ShopCashRefreshItemData data;
 }
 
 //==============================================================
@@ -456,7 +472,7 @@ public class ShopCashRefreshItemPacket : ServerResponsePacketStruct
 [Serializable]
 public class ShopTimeRefreshItemPacket : ServerResponsePacketStruct
 {
-    public ShopTimeRefreshItemData data = null;
+    public ShopTimeRefreshItemData data;
 }
 
 //==============================================================
@@ -464,7 +480,7 @@ public class ShopTimeRefreshItemPacket : ServerResponsePacketStruct
 //==============================================================
 public class ShopChipUpgradePacket : ServerResponsePacketStruct
 {
-    public ShopChipUpgradeData data = null;
+    public ShopChipUpgradeData data;
 }
 
 //==============================================================
@@ -473,7 +489,7 @@ public class ShopChipUpgradePacket : ServerResponsePacketStruct
 [Serializable]
 public class DeckUpgradePacket : ServerResponsePacketStruct
 {
-    public DeckUpgradeData data = null;
+    public DeckUpgradeData data;
 }
 
 //==============================================================
@@ -482,7 +498,7 @@ public class DeckUpgradePacket : ServerResponsePacketStruct
 [Serializable]
 public class DeckEquipPacket : ServerResponsePacketStruct
 {
-    public DeckEquipData data = null;
+    public DeckEquipData data;
 }
 
 //==============================================================
@@ -491,7 +507,7 @@ public class DeckEquipPacket : ServerResponsePacketStruct
 [Serializable]
 public class MaxlevelRewardPacket : ServerResponsePacketStruct
 {
-    public MaxlevelRewardData data = null;
+    public MaxlevelRewardData data;
 }
 
 //==============================================================
@@ -500,7 +516,7 @@ public class MaxlevelRewardPacket : ServerResponsePacketStruct
 [Serializable]
 public class InappPaymentServerPacket : ServerResponsePacketStruct
 {
-	public InappPaymentServerData data = null;
+	public InappPaymentServerData data;
 }
 
 //==============================================================
@@ -509,7 +525,7 @@ public class InappPaymentServerPacket : ServerResponsePacketStruct
 [Serializable]
 public class InappPaymentCompletePacket : ServerResponsePacketStruct
 {
-    public InappPaymentCompleteData data = null;
+    public InappPaymentCompleteData data;
 }
 
 //==============================================================
@@ -578,7 +594,7 @@ public class FaceBookActionRewardEtcData
 [Serializable]
 public class NoticeStatusPacket : ServerResponsePacketStruct
 {
-    public NoticeStatusData data = null;
+    public NoticeStatusData data;
 }
 
 //==============================================================
@@ -587,7 +603,7 @@ public class NoticeStatusPacket : ServerResponsePacketStruct
 [Serializable]
 public class ExperienceSendPacket : ServerResponsePacketStruct
 {
-    public ExperienceSendData data = null;
+    public ExperienceSendData data;
 }
 
 //==============================================================
@@ -596,7 +612,7 @@ public class ExperienceSendPacket : ServerResponsePacketStruct
 [Serializable]
 public class ExperienceBuyPacket : ServerResponsePacketStruct
 {
-    public ExperienceBuyData data = null;
+    public ExperienceBuyData data;
 }
 
 
@@ -606,7 +622,7 @@ public class ExperienceBuyPacket : ServerResponsePacketStruct
 [Serializable]
 public class PlanetStaminaBuyPacket : ServerResponsePacketStruct
 {
-    public PlanetStaminaBuyData data = null;
+    public PlanetStaminaBuyData data;
 }
 
 //==============================================================
@@ -615,7 +631,7 @@ public class PlanetStaminaBuyPacket : ServerResponsePacketStruct
 [Serializable]
 public class PlanetStaminaChargePacket : ServerResponsePacketStruct
 {
-    public PlanetStaminaChargeData data = null;
+    public PlanetStaminaChargeData data;
 }
 
 
@@ -628,13 +644,20 @@ public class BoosterItemBuyPacket : ServerResponsePacketStruct
     public BoosterItemBuyData data = null;
 }
 
+[Serializable]
+public class BoosterItemBuyData
+{
+    public User_BoosterData BuyItemInfo;
+    public ShopBuyItemPriceInfoData PriceInfo;
+}
+
 //==============================================================
 //함선/윙 조합 결과 패킷
 //==============================================================
 [Serializable]
 public class ComposePacket : ServerResponsePacketStruct
 {
-    public ComposeData data = null;
+    public ComposeData data;
 }
 
 //==============================================================
@@ -643,7 +666,7 @@ public class ComposePacket : ServerResponsePacketStruct
 [Serializable]
 public class HonorRankListPacket : ServerResponsePacketStruct
 {
-    public HonorRankData data = null;
+    public HonorRankData data;
 }
 
 //==============================================================
@@ -652,7 +675,7 @@ public class HonorRankListPacket : ServerResponsePacketStruct
 [Serializable]
 public class HonorRankMessagePacket : ServerResponsePacketStruct
 {
-    public HonorRankMessageData data = null;
+    public HonorRankMessageData data;
 }
 
 //==============================================================

@@ -44,7 +44,7 @@ public class GalaxySoundManager : DontDestroySingleton<GalaxySoundManager>
         m_MusicDic = new Dictionary<MusicName, AudioSource>();
         m_SfxDic = new Dictionary<SfxName, AudioSource>();
 
-        for (int i = 0; i < (int)MusicName._END_; i++)
+        for (int i = 0; i < (int)MusicName.Length; i++)
         {
             m_StringBuilder.Append(m_MusicFolderPath);
             m_StringBuilder.Append((MusicName)i);
@@ -57,7 +57,7 @@ public class GalaxySoundManager : DontDestroySingleton<GalaxySoundManager>
             m_StringBuilder.Remove(0, m_StringBuilder.Length);
         }
 
-        for (int i = 0; i < (int)SfxName._END_; i++)
+        for (int i = 0; i < (int)SfxName.Length; i++)
         {
             m_StringBuilder.Append(m_SFXFolderPath);
             m_StringBuilder.Append((SfxName)i);

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using CYNOVIA.Common.Utils;
-using Stores;
 
 public class data_manager : DontDestroySingleton<data_manager> {
 	
@@ -656,21 +655,21 @@ public class data_manager : DontDestroySingleton<data_manager> {
     public void StageOpenStateCheck()
     {
         m_TempInt = (ShopStageOpenState)game_local_data.get_local_data_int("StageOpen10");
-        if (m_TempInt == ShopStageOpenState.LOCK && StageManager.instance.AccumelageStageNumber >= 5)
+        if (m_TempInt == ShopStageOpenState.NotOpen && StageManager.instance.AccumelageStageNumber >= 5)
         {
-            game_local_data.set_local_data_int("StageOpen10", (int)ShopStageOpenState.OPEN);
+            game_local_data.set_local_data_int("StageOpen10", (int)ShopStageOpenState.OpenSuccess);
             m_ShopDataInit = true;
         }
         m_TempInt = (ShopStageOpenState)game_local_data.get_local_data_int("StageOpen20");
-        if (m_TempInt == ShopStageOpenState.LOCK && StageManager.instance.AccumelageStageNumber >= 10)
+        if (m_TempInt == ShopStageOpenState.NotOpen && StageManager.instance.AccumelageStageNumber >= 10)
         {
-            game_local_data.set_local_data_int("StageOpen20", (int)ShopStageOpenState.OPEN);
+            game_local_data.set_local_data_int("StageOpen20", (int)ShopStageOpenState.OpenSuccess);
             m_ShopDataInit = true;
         }
         m_TempInt = (ShopStageOpenState)game_local_data.get_local_data_int("StageOpen30");
-        if (m_TempInt == ShopStageOpenState.LOCK && StageManager.instance.AccumelageStageNumber >= 20)
+        if (m_TempInt == ShopStageOpenState.NotOpen && StageManager.instance.AccumelageStageNumber >= 20)
         {
-            game_local_data.set_local_data_int("StageOpen30", (int)ShopStageOpenState.OPEN);
+            game_local_data.set_local_data_int("StageOpen30", (int)ShopStageOpenState.OpenSuccess);
             m_ShopDataInit = true;
         }
     }

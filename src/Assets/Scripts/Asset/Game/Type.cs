@@ -157,6 +157,7 @@ public enum BuyType
  */
 public enum ItemType
 {
+	EMPTY = 0,
 	SHIP = 201,
 	WING = 202,
 	GOLD = 203,
@@ -231,6 +232,7 @@ public enum TuningSelectType
 
 public enum TuningState
 {
+	NotSet = -2,
 	SelectStart = -1,
 	NormalSelect,
 	RareSelect,
@@ -451,7 +453,9 @@ public enum GameLocalDataKeyType
 {
 	Music,			// 게임 중 음악 재생 유무 확인
 	Sfx,			// 게임 중 사운드 이펙트 재생 유무 확인
-	Language        // 게임 중 언어 설정에 대한 데이터
+	Language,       // 게임 중 언어 설정에 대한 데이터
+	TutoralComplete,	// 튜토리얼 완료 여부
+	TutorialState		// 튜토리얼 진행 상태
 }
 
 
@@ -810,6 +814,122 @@ public enum UniWebViewTransitionEdge
 	Bottom,
 	Right
 }
+
+// 랭킹 보상 후 랭킹 갱신 타입 (UIRank.RankLoad : 2 = 랭킹 목록과 뱃지 모두 갱신)
+public enum AchievementModeType
+{
+	Boss = 2
+}
+
+// 적 충돌 부위
+public enum BodyName
+{
+	NONE = 0
+}
+
+// 폭탄 타입
+public enum BombType
+{
+	Explosion
+}
+
+// 보스 공통 상태 (각 보스 BossState 의 Wait, WaitReady 값)
+public enum BossMainState
+{
+	End = 4,
+	Dead = 5
+}
+
+// 총알 테스트 타입
+public enum BulletTestType
+{
+	AIMING,
+	DIRECT,
+	NWAYODD,
+	NWAYEVEN,
+	CIRCLEODD,
+	CIRCLEEVEN,
+	SPLIT,
+	GUIDE
+}
+
+// 접속 서버 타입
+public enum e_network_server_connect_type
+{
+	DEV_SERVER,
+	LIVE_SERVER
+}
+
+// 서버 로그인 상태
+public enum e_network_state_login
+{
+	e_login_state_null,
+	e_login_server_state_connecting,
+	e_login_server_state_login_complete
+}
+
+// 강화 재료 카드 타입 (CardType)
+public enum eCardType
+{
+	CT_SHIP = 101,
+	CT_WING = 102,
+	CT_DECOSHIP = 103,
+	CT_DECOWING = 104
+}
+
+// 기체 등급 (ClassType)
+public enum eClass
+{
+	CLA_BUFF_SHIP = 305
+}
+
+// 인벤토리 아이템 타입 (ItemType)
+public enum eInventoryType
+{
+	CARD_SHIP = 201,
+	CARD_WING = 202
+}
+
+// 유저 구입 화폐 타입 (BuyType)
+public enum GallgUserPriceType
+{
+	Ruby = 402
+}
+
+// 기체 타입 (ItemType)
+public enum MachineType
+{
+	HELPER = 207
+}
+
+// 패턴 공격 타입 (Pattern_Table_Data.Attack)
+public enum PatternAttack
+{
+	BULLET = 1,
+	BODY = 2
+}
+
+// 합성 상품 타입 (ItemType)
+public enum ProductListType
+{
+	Ship = 201,
+	Wing = 202,
+	Diamond = 204
+}
+
+// 합성 결과 기체 등급 (ClassType.Hero)
+public enum ShipWingClassType
+{
+	Fighter = 305
+}
+
+// 부스터 상점 인덱스
+public enum TableDefineType
+{
+	Booster_Gold = 210001,
+	Booster_Score = 210003,
+	Booster_Power = 210004
+}
 #endregion
 
 /****************************************************************
@@ -1060,13 +1180,6 @@ public enum InappStoreType
 {
     google = 101,
     apple
-}
-
-public interface IUIObject
-{
-	GameObject m_GO { get; }
-	void Init();
-	void Reflash();
 }
 
 [System.Serializable]

@@ -1,5 +1,6 @@
 using UnityEngine;
 using CYNOVIA.Common.Utils;
+using Utils = CYNOVIA.Common.Utils;
 
 public class ItemBox : IngameItem {
 

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using CYNOVIA.Common.Utils;
-using ObjectData;
 
 /// <summary>
 /// 큰기계 리스트에 들어간 기계 데이터

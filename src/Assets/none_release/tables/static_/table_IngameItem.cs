@@ -3,6 +3,17 @@ using CYNOVIA.Common.Utils;
 using UnityEngine;
 
 
+[Serializable]
+public class table_IngameItem_Info : table_object_base
+{
+    public int GroupType;
+    public int Probability;
+    public string PrefabName;
+    public IngameItemType ItemType;
+    public int Get;
+    public string EffectName;
+}
+
 public class table_IngameItem : table_base<table_IngameItem_Info>
 {
     protected override string binpath

@@ -1,6 +1,5 @@
 using System;
 using CYNOVIA.Common.Utils;
-using MiniJSON;
 using UnityEngine;
 
 [Serializable]

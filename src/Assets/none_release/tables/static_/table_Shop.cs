@@ -1,6 +1,5 @@
 using System;
 using CYNOVIA.Common.Utils;
-using MiniJSON;
 
 [Serializable]
 public class table_Shop_Info : table_object_base

@@ -481,7 +481,7 @@ public class StageManager : NormalSingleton<StageManager>
         else if (m_CurrentStage is BossStage)
         {
             m_Boss.IsStop = false;
-            m_Boss.ChangeState(Boss.BossState.ATTACK);
+            m_Boss.ChangeState((int)Boss.BossState.Ready);
         }
         
         NormalSingleton<InGameManager>.instance.MainShip.PlayShip();
@@ -844,7 +844,7 @@ public class StageManager : NormalSingleton<StageManager>
         }
         for (int i = 0; i < m_EnemyList.Count; i++)
         {
-            if (m_EnemyList[i].M_States == Enemy_Move_States.DEATH)
+            if (m_EnemyList[i].M_States == Enemy_Move_States.NONE)
             {
                 continue;
             }
@@ -934,7 +934,7 @@ public class StageManager : NormalSingleton<StageManager>
         {
             if (m_StageMode == StageMode.NORMAL)
             {
-                if (m_EnemyList[i].State != Enemy_State.DEATH && m_EnemyList[i].State != Enemy_State.STANDBY && m_EnemyList[i].m_Renderer.isVisible)
+                if (m_EnemyList[i].State != Enemy_State.DEATH && m_EnemyList[i].State != Enemy_State.NONE && m_EnemyList[i].m_Renderer.isVisible)
                 {
                     m_EnemyList[i].Death(ItemID.Normal);
                 }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using ArabicSupport;
-using LitJson;
 
 public static class GallgUtility
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using CYNOVIA.Common.Utils;
-using MC.Audio;
 
 public struct BulletTriggerData
 {

@@ -242,7 +242,7 @@ public class Bugking : HenchMan
 
                 StageManager.instance.m_IsCatched = false;
                 StageManager.instance.AllStopEnemyAttack();
-                StageManager.instance.MessageHandler_enum(CYNOVIA.Common.Utils.e_message_manager.e_message_inside_axf_ingame_stage_pause);
+                StageManager.instance.MessageHandler_enum(CYNOVIA.Common.Utils.e_message_manager.e_message_inside_axf_ingame_stage_pause, null);
 
                 if (InGameManager.instance.MainShip != null)
                 {

@@ -6,14 +6,13 @@ using CYNOVIA.Common.Utils;
 using System.Linq;
 using System.Text;
 using ArabicSupport;
-using UnityEngine.UI;
 
 
 public partial class ServerManager : DontDestroySingleton<ServerManager>
 {
     int m_Refresh = 0;
     mm_axf_MissionLoad m_MissionLoadPacket = null;
-    User_MissionTabData m_MissionDateData = null;
+    User_MissionTabData m_MissionDateData;
     int m_MaxLevelListSN = 0;
     int m_MaxLevelItemType = 0;
 

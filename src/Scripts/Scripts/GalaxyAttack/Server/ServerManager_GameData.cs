@@ -1282,7 +1282,7 @@ public partial class ServerManager
             v_ShipScroll.m_ShopRefresh = true;
             v_WingScroll.m_ShopRefresh = true;
 
-            if (NormalSingleton<UIShop>.instance.m_ShopGalaxyType == UIShop.ShopGalaxyType.Ship)
+            if (NormalSingleton<UIShop>.instance.m_ShopGalaxyType == UIShop.ShopGalaxyType.Fighter)
             {
                 if (v_ShipScroll.isActiveAndEnabled)
                     v_ShipScroll.SetShopScroll();
@@ -1345,7 +1345,7 @@ public partial class ServerManager
                 NormalSingleton<UIShop>.instance.ShopDataInitRefresh();
 
 
-            if (NormalSingleton<UIShop>.instance.m_ShopGalaxyType == UIShop.ShopGalaxyType.Ship)
+            if (NormalSingleton<UIShop>.instance.m_ShopGalaxyType == UIShop.ShopGalaxyType.Fighter)
             {
                 if (v_ShipScroll.isActiveAndEnabled)
                     v_ShipScroll.SetShopScroll();

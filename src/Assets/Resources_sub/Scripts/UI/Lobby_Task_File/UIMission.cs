@@ -4,20 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-public enum MissionType : int
-{
-    DAY = 601,
-    WEEK = 602,
-    MONTH = 603
-}
-
-public struct User_MissionTabData
-{
-    public int          Index;
-    public int          CurrentValue;
-    public int          IsReward;
-    public int          CompleteValue;
-}
 public class UIMission : UiBaseObject<UIMission>
 {
     public UIToggle[]       m_MissionToggleArr;

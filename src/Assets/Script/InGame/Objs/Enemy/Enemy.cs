@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using CYNOVIA.Common.Utils;
-using CYNOVIA.Common.Utils.Extensions;
 
 public class Enemy : MonoBehaviour
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System;
 using System.Linq;
 using CYNOVIA.Common.Utils;
-using MC.Axf.InGame;
 using ax.util;
 using System.Text;
 

@@ -34,6 +34,7 @@ public class UIRank : UiBaseObject<UIRank>
 		Weekly,
 		Monthly,
 	}
+	public enum RankDateType { Daily, Weekly, Monthly }
 	RankType m_RankType;
 
 	RankSubType m_RankStorySubType;

@@ -36,6 +36,21 @@ public class UIScrollViewObject : MonoBehaviour, IUIObject
 	{
 	}
 
+	public virtual Vector3 GetTutorialPos()
+	{
+		return Vector3.zero;
+	}
+
+	public virtual System.Action GetTutorialAction()
+	{
+		return null;
+	}
+
+	public virtual Vector2 GetTutorialUiSize()
+	{
+		return Vector2.zero;
+	}
+
 	protected virtual void Delegate_List(UIListItem item, int i)
 	{
 	}

@@ -1,4 +1,3 @@
-using CYNOVIA.Common;
 using CYNOVIA.Common.Utils;
 using System.Collections;
 using UnityEngine;

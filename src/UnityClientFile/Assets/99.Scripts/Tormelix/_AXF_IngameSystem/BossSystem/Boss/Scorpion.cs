@@ -1,4 +1,3 @@
-using Common;
 using CYNOVIA.Common.Utils;
 using System.Collections;
 using System.Collections.Generic;

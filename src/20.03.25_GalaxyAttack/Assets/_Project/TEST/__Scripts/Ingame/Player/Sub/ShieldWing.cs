@@ -1,9 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using CYNOVIA.Common.Data;
 using CYNOVIA.Common.Utils;
-using CYNOVIA.Common.Resource;
 public class ShieldWing : MonoBehaviour
 {
     UbhBaseShot m_Bullet;
@@ -52,7 +50,7 @@ public class ShieldWing : MonoBehaviour
             m_Bullet.m_Power = Mathf.RoundToInt(v_BInfo.Power * 0.5f);
             m_Bullet.m_Penetration = v_BInfo.Penetration;
         }
-        else if (m_WingType == ShieldWingType.BASIC)
+        else if (m_WingType == ShieldWingType.POWERUP)
         {
             m_AmplifyPower = 1.5f; //강화1단계 쉴드일때 * 강화 1단계 총알 * 1.5배
 
@@ -73,7 +71,7 @@ public class ShieldWing : MonoBehaviour
     {
         if (m_Use && p_Col.CompareTag("PlayerBullet"))
         {
-            if (m_WingType == ShieldWingType.BASIC)
+            if (m_WingType == ShieldWingType.POWERUP)
 
             {
                 BulletPowerUp(p_Col);

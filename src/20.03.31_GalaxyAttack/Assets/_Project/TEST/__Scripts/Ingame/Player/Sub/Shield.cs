@@ -1,6 +1,4 @@
 using UnityEngine;
-using CYNOVIA.Common.Resource;
-using CYNOVIA.Common.Data;
 using System.Text;
 using CYNOVIA.Common.Utils;
 using System;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using CYNOVIA.Common.Utils;
 
 public class ShieldCollision : MonoBehaviour
 {

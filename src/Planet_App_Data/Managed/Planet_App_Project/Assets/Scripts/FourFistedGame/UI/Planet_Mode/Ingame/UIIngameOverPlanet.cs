@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using CYNOVIA.Common.Utils;
+using Utils = CYNOVIA.Common.Utils;
 using UnityEngine;
 using UnityEngine.Advertisements;
 
@@ -131,18 +132,18 @@ public class UIIngameOverPlanet : MonoBehaviour
 		}
 		else
 		{
-			if (Utils.NormalSingleton<InGameManager>.instance.m_IngameAdRewardType == IngameAdRewardType.None)
+			if (Utils.NormalSingleton<InGameManager>.instance.m_IngameAdRewardType == IngameAdRewardType.AdContinue)
 			{
 				m_Button_AD.gameObject.SetActive(true);
 				m_Button_Continue_Money.SetActive(false);
 				if (Utils.DontDestroySingleton<UnityAdsManager>.instance.IsAdsViewReady())
 				{
-					if (Utils.NormalSingleton<InGameManager>.instance.m_IngameAdRewardType == IngameAdRewardType.None)
+					if (Utils.NormalSingleton<InGameManager>.instance.m_IngameAdRewardType == IngameAdRewardType.AdContinue)
 					{
 						m_Label_Ads.text = Utils.DontDestroySingleton<TextLocalizeManager>.instance.GetLocalizeText("Popup_Gameover_ADContinue");
 					}
 				}
-				else if (Utils.NormalSingleton<InGameManager>.instance.m_IngameAdRewardType == IngameAdRewardType.None)
+				else if (Utils.NormalSingleton<InGameManager>.instance.m_IngameAdRewardType == IngameAdRewardType.AdContinue)
 				{
 					m_Label_Ads.text = Utils.DontDestroySingleton<TextLocalizeManager>.instance.GetLocalizeText("Popup_Gameover_ADContinue");
 				}
@@ -184,15 +185,15 @@ public class UIIngameOverPlanet : MonoBehaviour
 		if (Utils.DontDestroySingleton<data_manager>.instance.user_info.m_UserData.data.UserGameData.IsBilling > 0)
 		{
 			Utils.DontDestroySingleton<data_manager>.instance.PlanetListRefresh();
-			Utils.NormalSingleton<UiIngameController>.instance.MessageHandler_enum(e_message_manager.e_message_inside_game_loadindicator_use);
-			Utils.NormalSingleton<InGameManager>.instance.MessageHandler_Enum(e_message_manager.e_message_inside_axf_ingame_result_action_end);
+			Utils.NormalSingleton<UiIngameController>.instance.MessageHandler_enum(e_message_manager.e_message_inside_game_loadindicator_use, null);
+			Utils.NormalSingleton<InGameManager>.instance.MessageHandler_Enum(e_message_manager.e_message_inside_axf_ingame_result_action_end, null);
 		}
 		else
 		{
 			Utils.DontDestroySingleton<data_manager>.instance.AdmobCountCheck();
 			Utils.DontDestroySingleton<data_manager>.instance.PlanetListRefresh();
-			Utils.NormalSingleton<UiIngameController>.instance.MessageHandler_enum(e_message_manager.e_message_inside_game_loadindicator_use);
-			Utils.NormalSingleton<InGameManager>.instance.MessageHandler_Enum(e_message_manager.e_message_inside_axf_ingame_result_action_end);
+			Utils.NormalSingleton<UiIngameController>.instance.MessageHandler_enum(e_message_manager.e_message_inside_game_loadindicator_use, null);
+			Utils.NormalSingleton<InGameManager>.instance.MessageHandler_Enum(e_message_manager.e_message_inside_axf_ingame_result_action_end, null);
 		}
 	}
 
@@ -268,7 +269,7 @@ public class UIIngameOverPlanet : MonoBehaviour
 
 	public void OnADButtonClick()
 	{
-		if (Utils.NormalSingleton<InGameManager>.instance.m_IngameAdRewardType == IngameAdRewardType.None)
+		if (Utils.NormalSingleton<InGameManager>.instance.m_IngameAdRewardType == IngameAdRewardType.AdContinue)
 		{
 			m_AdReultAction = ADContinueShowResult;
 			m_AdCloseAction = delegate
@@ -276,7 +277,7 @@ public class UIIngameOverPlanet : MonoBehaviour
 				Utils.NormalSingleton<UiIngameController>.instance.m_UIIngameOverPlanet.SetActive(false);
 				Utils.NormalSingleton<InGameManager>.instance.m_IngameAdRewardType = IngameAdRewardType.AdRewardx2;
 				Utils.NormalSingleton<InGameManager>.instance.ContinueGameStart();
-				Utils.DontDestroySingleton<InGameDataManager>.instance.MessageHandler_enum(e_message_manager.e_message_inside_axf_ingame_advertisement_accumulatecount);
+				Utils.DontDestroySingleton<InGameDataManager>.instance.MessageHandler_enum(e_message_manager.e_message_inside_axf_ingame_advertisement_accumulatecount, null);
 			};
 		}
 		if (Application.platform == RuntimePlatform.WindowsEditor)
@@ -305,7 +306,7 @@ public class UIIngameOverPlanet : MonoBehaviour
 		case ShowResult.Finished:
 			Utils.NormalSingleton<InGameManager>.instance.m_IngameAdRewardType = IngameAdRewardType.AdRewardx2;
 			Utils.NormalSingleton<InGameManager>.instance.ContinueGameStart();
-			Utils.DontDestroySingleton<InGameDataManager>.instance.MessageHandler_enum(e_message_manager.e_message_inside_axf_ingame_advertisement_accumulatecount);
+			Utils.DontDestroySingleton<InGameDataManager>.instance.MessageHandler_enum(e_message_manager.e_message_inside_axf_ingame_advertisement_accumulatecount, null);
 			SetActive(false);
 			break;
 		case ShowResult.Skipped:

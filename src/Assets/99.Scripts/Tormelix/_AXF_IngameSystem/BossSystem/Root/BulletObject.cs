@@ -1,0 +1,4 @@
+// common type of the sample bullets
+public interface BulletObject
+{
+}

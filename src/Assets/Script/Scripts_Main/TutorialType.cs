@@ -1,0 +1,7 @@
+using CYNOVIA.Common.Utils;
+
+// PlayerPrefs "TutorialState" values
+public enum TutorialType
+{
+    GameStart_Tuto_End = (int)e_message_manager.e_message_game_tutorial_complete,
+}

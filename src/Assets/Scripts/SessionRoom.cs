@@ -1,0 +1,7 @@
+namespace CYNOVIA.Join.Ingame
+{
+    // the ingame session room
+    public static class SessionRoom
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class table_object_base
+{
+    public int Index;
+}

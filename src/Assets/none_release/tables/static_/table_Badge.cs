@@ -1,0 +1,36 @@
+using System;
+using CYNOVIA.Common.Utils;
+using UnityEngine;
+
+[Serializable]
+public class table_Badge_Info : table_object_base
+{
+    public string IconImage;
+}
+
+public class table_Badge : table_base<table_Badge_Info>
+{
+    protected override string binpath
+    {
+        get { return table_object_define.bindir_name + "BadgeTable"; }
+    }
+
+    public override void load_data()
+    {
+        var arr = DontDestroySingleton<data_manager>.instance.user_info.m_GameData.data.BadgeInfo;
+        for (int i = 0; i < arr.Length; i++)
+        {
+            try
+            {
+                dataList.Add(arr[i].Index, arr[i]);
+            }
+            catch (Exception e)
+            {
+                Debug.LogError(e.Message);
+                Debug.LogError("type : " + typeof(table_Badge_Info) + ", index : " + arr[i].Index);
+            }
+        }
+
+        is_init_finished = true;
+    }
+}

@@ -1,0 +1,37 @@
+using System;
+using CYNOVIA.Common.Utils;
+using UnityEngine;
+
+[Serializable]
+public class table_Gold_Info : table_object_base
+{
+    public string NameTextKey;
+    public int Reward;
+}
+
+public class table_Gold : table_base<table_Gold_Info>
+{
+    protected override string binpath
+    {
+        get { return table_object_define.bindir_name + "GoldTable"; }
+    }
+
+    public override void load_data()
+    {
+        var arr = DontDestroySingleton<data_manager>.instance.user_info.m_GameData.data.GoldInfo;
+        for (int i = 0; i < arr.Length; i++)
+        {
+            try
+            {
+                dataList.Add(arr[i].Index, arr[i]);
+            }
+            catch (Exception e)
+            {
+                Debug.LogError(e.Message);
+                Debug.LogError("type : " + typeof(table_Gold_Info) + ", index : " + arr[i].Index);
+            }
+        }
+
+        is_init_finished = true;
+    }
+}

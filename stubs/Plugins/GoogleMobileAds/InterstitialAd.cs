@@ -1,0 +1,41 @@
+// Plain stand-in for Google Mobile Ads' interstitial ad: there is no ad service here; the ad loads at once and,
+// when shown, reports itself closed (watched) through OnAdClosed.
+using System;
+
+namespace GoogleMobileAds.Api
+{
+    public class InterstitialAd
+    {
+        private bool m_Loaded;
+
+        public event EventHandler<EventArgs> OnAdClosed;
+
+        public InterstitialAd(string p_AdUnitId)
+        {
+        }
+
+        public void LoadAd(AdRequest p_Request)
+        {
+            m_Loaded = true;
+        }
+
+        public bool IsLoaded()
+        {
+            return m_Loaded;
+        }
+
+        public void Show()
+        {
+            m_Loaded = false;
+            if (OnAdClosed != null)
+            {
+                OnAdClosed(this, EventArgs.Empty);
+            }
+        }
+
+        public void Destroy()
+        {
+            m_Loaded = false;
+        }
+    }
+}

@@ -1,0 +1,204 @@
+// Stand-in for the engine's built-in components: they keep their state; nothing is drawn or heard.
+using System;
+
+namespace UnityEngine
+{
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip { get; set; }
+        public float volume { get; set; } = 1f;
+        public float pitch { get; set; } = 1f;
+        public bool loop { get; set; }
+        public bool mute { get; set; }
+        public bool isPlaying { get; private set; }
+
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+        public void Pause() { isPlaying = false; }
+        public void PlayOneShot(AudioClip p_Clip) { }
+        public void PlayOneShot(AudioClip p_Clip, float volumeScale) { }
+    }
+
+    public class Renderer : Component
+    {
+        Material m_Material;
+        Material m_SharedMaterial;
+
+        public bool enabled { get; set; } = true;
+        public int sortingOrder { get; set; }
+        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
+
+        public Material sharedMaterial
+        {
+            get { return m_SharedMaterial ?? (m_SharedMaterial = new Material(Shader.Find("Standard"))); }
+            set { m_SharedMaterial = value; m_Material = null; }
+        }
+
+        // Unity hands out this renderer's own copy of the shared material.
+        public Material material
+        {
+            get { return m_Material ?? (m_Material = new Material(sharedMaterial)); }
+            set { m_Material = value; }
+        }
+    }
+
+    public class MeshRenderer : Renderer
+    {
+    }
+
+    public class Light : Behaviour
+    {
+        public Color color { get; set; } = Color.white;
+        public float intensity { get; set; } = 1f;
+    }
+
+    public struct AnimatorStateInfo
+    {
+        internal string m_Name;
+        internal float m_NormalizedTime;
+
+        public bool IsName(string name) { return m_Name == name || (m_Name != null && m_Name.EndsWith("." + name)); }
+        public float length { get { return Animator.StateLength; } }
+        public float normalizedTime { get { return m_NormalizedTime; } }
+    }
+
+    // No animation clips: a state plays for StateLength seconds of game time.
+    public class Animator : Behaviour
+    {
+        public const float StateLength = 1f;
+        string m_State;
+        float m_StateTime;
+        float m_StartTime;
+        float m_Speed = 1f;
+
+        public float speed
+        {
+            get { return m_Speed; }
+            set { m_StateTime = CurrentTime(); m_StartTime = Time.time; m_Speed = value; }
+        }
+
+        float CurrentTime() { return m_StateTime + (Time.time - m_StartTime) * m_Speed; }
+
+        public static int StringToHash(string name) { return name.GetHashCode(); }
+
+        public void Play(string stateName) { Play(stateName, -1, 0f); }
+        public void Play(int stateNameHash) { Play(stateNameHash.ToString(), -1, 0f); }
+
+        public void Play(string stateName, int layer, float normalizedTime)
+        {
+            m_State = stateName;
+            m_StateTime = normalizedTime * StateLength;
+            m_StartTime = Time.time;
+            enabled = true;
+        }
+
+        public void CrossFade(string stateName, float transitionDuration) { Play(stateName, -1, 0f); }
+
+        public void Stop()
+        {
+            m_StateTime = CurrentTime();
+            m_StartTime = Time.time;
+            m_Speed = 0f;
+        }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            return new AnimatorStateInfo { m_Name = m_State, m_NormalizedTime = m_State == null ? 0f : CurrentTime() / StateLength };
+        }
+    }
+
+    public class Animation : Behaviour
+    {
+        public bool isPlaying { get; private set; }
+
+        public bool Play()
+        {
+            isPlaying = true;
+            return true;
+        }
+
+        public void Stop() { isPlaying = false; }
+    }
+
+    public class ParticleSystem : Component
+    {
+        float m_Duration = 1f;
+        float m_StartDelay;
+        float m_StartLifetime = 1f;
+
+        public struct MainModule
+        {
+            readonly ParticleSystem m_System;
+
+            internal MainModule(ParticleSystem system) { m_System = system; }
+
+            public float duration { get { return m_System.m_Duration; } set { m_System.m_Duration = value; } }
+            public float startDelayMultiplier { get { return m_System.m_StartDelay; } set { m_System.m_StartDelay = value; } }
+            public float startLifetimeMultiplier { get { return m_System.m_StartLifetime; } set { m_System.m_StartLifetime = value; } }
+        }
+
+        public MainModule main { get { return new MainModule(this); } }
+        public float duration { get { return m_Duration; } }
+        public float startDelay { get { return m_StartDelay; } set { m_StartDelay = value; } }
+        public bool isPlaying { get; private set; }
+
+        public void Play() { Play(true); }
+        public void Play(bool withChildren) { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+    }
+
+    // An orthographic camera: screen pixels map onto the world rectangle it sees.
+    public class Camera : Behaviour
+    {
+        public bool orthographic { get; set; } = true;
+        public float orthographicSize { get; set; } = 5f;
+        public float aspect { get { return (float)Screen.width / Screen.height; } }
+
+        public static Camera main
+        {
+            get
+            {
+                Camera first = null;
+                foreach (Object o in EngineHost.FindObjects(typeof(Camera), false))
+                {
+                    Camera c = (Camera)o;
+                    if (!c.enabled) continue;
+                    if (c.CompareTag("MainCamera")) return c;
+                    if (first == null) first = c;
+                }
+                return first;
+            }
+        }
+
+        public Vector3 ViewportToWorldPoint(Vector3 p)
+        {
+            Vector3 local = new Vector3((p.x - 0.5f) * 2f * orthographicSize * aspect, (p.y - 0.5f) * 2f * orthographicSize, p.z);
+            return transform.position + transform.rotation * local;
+        }
+
+        public Vector3 ScreenToWorldPoint(Vector3 p) { return ViewportToWorldPoint(new Vector3(p.x / Screen.width, p.y / Screen.height, p.z)); }
+
+        public Vector3 WorldToViewportPoint(Vector3 p)
+        {
+            Vector3 local = Quaternion.Inverse(transform.rotation) * (p - transform.position);
+            return new Vector3(local.x / (2f * orthographicSize * aspect) + 0.5f, local.y / (2f * orthographicSize) + 0.5f, local.z);
+        }
+
+        public Vector3 WorldToScreenPoint(Vector3 p)
+        {
+            Vector3 v = WorldToViewportPoint(p);
+            return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
+        }
+    }
+
+    public class GUIStyleState
+    {
+        public Color textColor { get; set; } = Color.black;
+    }
+
+    public class GUIStyle
+    {
+        public GUIStyleState normal { get; set; } = new GUIStyleState();
+        public int fontSize { get; set; }
+    }
+}
