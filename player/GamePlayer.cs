@@ -19,6 +19,7 @@ namespace GalaxyAttack.Player
             GallgPreafabCacshe.ClearCache();
             CYNOVIA.Common.Utils.DontDestroyManager.initialize();
             SceneBuilders.Register();
+            EngineHost.Deserialized = Prefabs.Complete;
         }
 
         // Loads the scene; it is built at the end of the first frame.

@@ -296,11 +296,16 @@ namespace UnityEngine
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
         public static void LogErrorFormat(string format, params object[] args) { Console.WriteLine("Error: " + string.Format(format, args)); }
 
+        // The exception and the first frames of the game's code it went through.
         public static void LogException(Exception exception)
         {
-            string trace = exception.StackTrace ?? string.Empty;
-            int cut = trace.IndexOf('\n', trace.IndexOf('\n') + 1);
-            Console.WriteLine("Exception: " + exception.GetType().Name + ": " + exception.Message + "\n" + (cut > 0 ? trace.Substring(0, cut) : trace));
+            string[] frames = (exception.StackTrace ?? string.Empty).Split('\n');
+            Console.WriteLine("Exception: " + exception.GetType().Name + ": " + exception.Message);
+            int shown = 0;
+            foreach (string frame in frames)
+            {
+                if (shown < 2 && frame.Contains(" in ")) { Console.WriteLine(frame.TrimEnd()); shown++; }
+            }
         }
 
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }

@@ -36,6 +36,11 @@ namespace UnityEngine
 
         public static string ActiveScene { get { return s_ActiveScene; } }
 
+        // The host's part of what a scene or prefab held that no field names: called with the scene's name for each
+        // root object its builder made, and with the resource path for each placeholder prefab, after their serialized
+        // references are filled, before Awake.
+        public static Action<string, GameObject> Deserialized;
+
         public static void RegisterScene(string p_Name, Action p_Builder) { s_Scenes[p_Name] = p_Builder; }
 
         // A fresh engine: every object gone without messages, time, input, PlayerPrefs, resources and scenes cleared.
@@ -53,6 +58,7 @@ namespace UnityEngine
             s_DelayedDestroy.Clear();
             s_Invokes.Clear();
             s_Scenes.Clear();
+            Deserialized = null;
             s_DeferDepth = 0;
             s_PendingScene = null;
             s_PendingOperation = null;
@@ -396,6 +402,8 @@ namespace UnityEngine
             {
                 builder();
                 Serialization.WireScene(s_Deferred.ToArray());
+                if (Deserialized != null)
+                    foreach (GameObject root in RootObjects().Where(go => !go.m_DontDestroyOnLoad).ToArray()) Deserialized(p_Name, root);
             }
             finally
             {

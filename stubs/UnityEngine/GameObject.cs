@@ -97,6 +97,7 @@ namespace UnityEngine
             {
                 Component c = AddComponent(type);
                 Serialization.WireReferences(this);
+                Resources.Deserialized(this);
                 return c;
             }
             return null;

@@ -89,7 +89,7 @@ namespace UnityEngine
     public static class Resources
     {
         static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
-        static readonly HashSet<GameObject> s_Placeholders = new HashSet<GameObject>();
+        static readonly Dictionary<GameObject, string> s_Placeholders = new Dictionary<GameObject, string>();
         static string s_Folder;
 
         // src/Assets/Resources of the checkout the program runs from.
@@ -111,7 +111,13 @@ namespace UnityEngine
             set { s_Folder = value; }
         }
 
-        internal static bool IsPlaceholder(GameObject go) { return s_Placeholders.Contains(go); }
+        internal static bool IsPlaceholder(GameObject go) { return s_Placeholders.ContainsKey(go); }
+
+        // The host completes what the prefab held, again when a component was added because it was asked for.
+        internal static void Deserialized(GameObject p_Prefab)
+        {
+            if (EngineHost.Deserialized != null) EngineHost.Deserialized(s_Placeholders[p_Prefab], p_Prefab);
+        }
 
         internal static void Clear()
         {
@@ -167,11 +173,12 @@ namespace UnityEngine
             if (s_Loaded.TryGetValue("prefab:" + path, out loaded) && loaded) return (GameObject)loaded;
             GameObject prefab = new GameObject(name);
             prefab.m_IsAsset = true;
-            s_Placeholders.Add(prefab);
+            s_Placeholders.Add(prefab, path);
             Type script = GameScript(name);
             if (script != null) prefab.AddComponent(script);
             Serialization.WireReferences(prefab);
             s_Loaded["prefab:" + path] = prefab;
+            Deserialized(prefab);
             return prefab;
         }
 

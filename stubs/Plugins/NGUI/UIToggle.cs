@@ -15,12 +15,19 @@ public class UIToggle : UIWidgetContainer
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
     [SerializeField] bool m_Value;
+    bool m_Started;
 
+    // Before its Start a toggle only keeps the value it starts with.
     public bool value
     {
         get { return m_Value; }
         set
         {
+            if (!m_Started)
+            {
+                m_Value = value;
+                return;
+            }
             if (m_Value == value) return;
             m_Value = value;
             if (value && group != 0)
@@ -35,6 +42,15 @@ public class UIToggle : UIWidgetContainer
             EventDelegate.Execute(onChange);
             current = previous;
         }
+    }
+
+    // As NGUI does, a toggle sets its starting value at Start and runs onChange with it.
+    void Start()
+    {
+        m_Started = true;
+        bool start = m_Value;
+        m_Value = !start;
+        value = start;
     }
 
     void OnEnable()

@@ -48,6 +48,7 @@ public partial class ServerManager : DontDestroySingleton<ServerManager>
         {
             m_ServerHeadURL = "http://live.gameserver.example/GaluxyBug/";
         }
+        m_ServerHeadURL = Environment.GetEnvironmentVariable("GALAXY_SERVER_URL") ?? m_ServerHeadURL;   // 서버 주소 설정이 있으면 그 서버로 접속
 
         init_message_manager();
         init_process_login();
@@ -728,7 +729,7 @@ public partial class ServerManager : DontDestroySingleton<ServerManager>
     {
         bool v_IsConnect = false;
 
-        using (WWW www = new WWW("http://google.com"))
+        using (WWW www = new WWW(Environment.GetEnvironmentVariable("GALAXY_SERVER_URL") ?? "http://google.com"))
         {
             yield return www;
             if (www.error != null)
