@@ -17,6 +17,9 @@ namespace GalaxyAttack.Player
         {
             EngineHost.Reset();
             GallgPreafabCacshe.ClearCache();
+            // IAPManager keeps the store it connected to in static fields: a new run connects again.
+            foreach (string field in new[] { "storeController", "extensionProvider" })
+                typeof(IAPManager).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             CYNOVIA.Common.Utils.DontDestroyManager.initialize();
             SceneBuilders.Register();
             EngineHost.Deserialized = Prefabs.Complete;

@@ -16,23 +16,33 @@ namespace GalaxyAttack.Player
 
         public static void Wire(GameObject p_Root)
         {
+            // Handlers the builder already wired to a control keep that control.
+            HashSet<string> wired = new HashSet<string>(p_Root.GetComponentsInChildren<MonoBehaviour>(true)
+                .Where(c => Control(c.GetType()) != null).SelectMany(c => Control(c.GetType())(c))
+                .Where(d => d.target != null).Select(d => Key(d.target, d.methodName)));
             foreach (MonoBehaviour component in p_Root.GetComponentsInChildren<MonoBehaviour>(true))
             {
-                if (component.GetType().Assembly == typeof(LogoScene).Assembly) WireComponent(component);
+                if (component.GetType().Assembly == typeof(LogoScene).Assembly) WireComponent(component, wired);
             }
         }
 
-        static void WireComponent(MonoBehaviour p_Component)
+        static string Key(MonoBehaviour p_Target, string p_Method)
+        {
+            return p_Target.GetInstanceID() + ":" + p_Method;
+        }
+
+        static void WireComponent(MonoBehaviour p_Component, HashSet<string> p_Wired)
         {
             Type type = p_Component.GetType();
             FieldInfo[] controls = type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                 .Where(f => (f.IsPublic || f.GetCustomAttribute<SerializeField>() != null) && Control(f.FieldType) != null).ToArray();
             foreach (MethodInfo handler in Handlers(type))
             {
-                FieldInfo field = controls.Where(f => Belongs(handler.Name, f.Name)).OrderBy(f => Words(f.Name).Count).FirstOrDefault();
+                FieldInfo field = controls.Where(f => Belongs(handler.Name, f.Name)).OrderBy(f => Apart(handler.Name, f.Name)).ThenBy(f => Words(f.Name).Count).FirstOrDefault();
                 EventDelegate.Callback callback = (EventDelegate.Callback)Delegate.CreateDelegate(typeof(EventDelegate.Callback), p_Component, handler);
                 object value = field != null ? field.GetValue(p_Component) : null;
                 IEnumerable<object> targets = value is Array ? ((Array)value).Cast<object>() : new[] { value };
+                if (field == null && p_Wired.Contains(Key(p_Component, handler.Name))) continue;
                 if (field == null || targets.All(t => t == null))
                 {
                     Transform child = p_Component.transform.Find(handler.Name);
@@ -68,6 +78,14 @@ namespace GalaxyAttack.Player
             List<string> handler = Words(Regex.Replace(p_Handler, "^On(Changed|Change)?|Click(ed)?$", ""));
             List<string> field = Words(Regex.Replace(p_Field, "^m_|Arr$", ""));
             return handler.All(field.Contains) || field.All(handler.Contains);
+        }
+
+        // OnChangeStoryModeRankToggle is closer to m_StoryModeRankToggleArr than to m_ModeToggleArr: fewer words apart.
+        static int Apart(string p_Handler, string p_Field)
+        {
+            List<string> handler = Words(Regex.Replace(p_Handler, "^On(Changed|Change)?|Click(ed)?$", ""));
+            List<string> field = Words(Regex.Replace(p_Field, "^m_|Arr$", ""));
+            return handler.Count(w => !field.Contains(w)) + field.Count(w => !handler.Contains(w));
         }
 
         static List<string> Words(string p_Name)

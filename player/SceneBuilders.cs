@@ -12,6 +12,7 @@ namespace GalaxyAttack.Player
             EngineHost.RegisterScene("LogoScene", BuildLogoScene);
             EngineHost.RegisterScene("LoginScene", BuildLoginScene);
             EngineHost.RegisterScene("LobbyScene", BuildLobbyScene);
+            EngineHost.RegisterScene("IngameScene", BuildIngameScene);
         }
 
         static GameObject Root(string p_Name)

@@ -250,7 +250,7 @@ public class InGameItemManager : NormalSingleton<InGameItemManager>
     //0.25 추가 생성
     public void CreateIngameItem(int p_TempIdx, string p_PrefabName, int p_GetValue, Vector3 p_ActivePos, float p_MoveSpeed)
     {
-        m_TempIngameItem_Info = m_Table_IngameItem.get_object<table_IngameItem_Info>(p_TempIdx);
+        m_TempIngameItem_Info = JsonUtility.FromJson<table_IngameItem_Info>(JsonUtility.ToJson(m_Table_IngameItem.get_object<table_IngameItem_Info>(p_TempIdx)));
         m_TempIngameItem_Info.Get = p_GetValue;
 
         m_TempIngameItem_Info.PrefabName = p_PrefabName;

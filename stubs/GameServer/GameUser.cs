@@ -40,7 +40,6 @@ namespace GalaxyAttack.Server
         public Dictionary<int, MissionPeriod> Missions = new Dictionary<int, MissionPeriod>();
 
         public FacebookRewardInfo FacebookReward = new FacebookRewardInfo();
-        public ExperienceFreeInfo ExperienceFreeInfo = new ExperienceFreeInfo();
 
         public int ShopRefreshCount;
         public DateTime ShopRefreshTime;
@@ -171,13 +170,6 @@ namespace GalaxyAttack.Server
         public int Login;
         public int Invite;
         public int Post;
-    }
-
-    public class ExperienceFreeInfo
-    {
-        public int Ship;
-        public int Wing;
-        public int Helper;
     }
 
     // The game a player has started and not yet ended.

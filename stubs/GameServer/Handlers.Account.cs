@@ -137,15 +137,25 @@ namespace GalaxyAttack.Server
                     ["UserShopData"] = ShopData(user),
                     ["UserWingList"] = JArray.FromObject(user.Wings),
                     ["UserFacebookRewardInfo"] = JObject.FromObject(user.FacebookReward),
-                    ["UserExperienceFreeInfo"] = JObject.FromObject(user.ExperienceFreeInfo)
+                    ["UserExperienceFreeInfo"] = ExperienceEndInfo(user)
                 }
             };
         }
 
-        // GET gameinfo/gamedata
+        // GET gameinfo/gamedata: the texts in the player's language (LanguageType of the login) where the data has them.
         JObject GameDataAnswer(Request p_Request)
         {
-            return new JObject { ["data"] = GameData.DeepClone() };
+            JObject data = (JObject)GameData.DeepClone();
+            JToken texts = Settings["LocalizedTexts"][p_Request.User.LanguageType];
+            if (texts != null)
+            {
+                foreach (JObject row in data["TextLocalizeInfo"])
+                {
+                    JToken text = texts[(string)row["TextKey"]];
+                    if (text != null) row["Text"] = text;
+                }
+            }
+            return new JObject { ["data"] = data };
         }
 
         // GET gameinfo/noticestatus
@@ -217,10 +227,22 @@ namespace GalaxyAttack.Server
         JObject ExperienceFreeConfirm(Request p_Request)
         {
             GameUser user = p_Request.User;
-            if (user.Ships.RemoveAll(x => TrialEnded(ItemType.SHIP, x)) > 0) user.ExperienceFreeInfo.Ship = 1;
-            if (user.Wings.RemoveAll(x => TrialEnded(ItemType.WING, x)) > 0) user.ExperienceFreeInfo.Wing = 1;
-            if (user.Helpers.RemoveAll(x => TrialEnded(ItemType.HELPER, x)) > 0) user.ExperienceFreeInfo.Helper = 1;
+            user.Ships.RemoveAll(x => TrialEnded(ItemType.SHIP, x));
+            user.Wings.RemoveAll(x => TrialEnded(ItemType.WING, x));
+            user.Helpers.RemoveAll(x => TrialEnded(ItemType.HELPER, x));
             return NoticeStatus(p_Request);
+        }
+
+        // The client's UserExperienceFreeInfo: 0 for a kind whose free trial has ended and waits for the player's
+        // confirmation (the lobby then tells the player), 1 when there is nothing to tell.
+        JObject ExperienceEndInfo(GameUser p_User)
+        {
+            return new JObject
+            {
+                ["Ship"] = p_User.Ships.Any(x => TrialEnded(ItemType.SHIP, x)) ? 0 : 1,
+                ["Wing"] = p_User.Wings.Any(x => TrialEnded(ItemType.WING, x)) ? 0 : 1,
+                ["Helper"] = p_User.Helpers.Any(x => TrialEnded(ItemType.HELPER, x)) ? 0 : 1
+            };
         }
 
         bool TrialEnded(int p_ItemType, IDeckItem p_Item)

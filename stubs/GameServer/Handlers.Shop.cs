@@ -533,11 +533,16 @@ namespace GalaxyAttack.Server
             return new JObject { ["data"] = rewards };
         }
 
-        // POST facebook/friendlist {id, accesstoken}: the server knows no Facebook friendships, so the list is empty.
+        // POST facebook/friendlist {id, accesstoken}: the server knows no Facebook friendships, so the list holds the
+        // player alone, with the best story score of the week and the Facebook picture of that id.
         JObject FacebookFriendList(Request p_Request)
         {
-            p_Request.Text("id");
-            return new JObject { ["data"] = new JArray() };
+            GameUser user = p_Request.User;
+            string id = p_Request.Text("id");
+            int score;
+            user.Scores.TryGetValue("1101/" + PeriodKey(702, DateTime.Now), out score);
+            JObject me = new JObject { ["rank"] = 1, ["score"] = score, ["id"] = id, ["name"] = user.NickName, ["picture"] = "https://graph.facebook.com/" + id + "/picture" };
+            return new JObject { ["data"] = new JArray(me) };
         }
 
         // POST facebook/facebookaction {ActionType, ActionValue}: the one-time reward for the Facebook login (101),

@@ -26,7 +26,8 @@ namespace UnityEngine
 
         public bool enabled { get; set; } = true;
         public int sortingOrder { get; set; }
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
+        // Seen when a camera's view holds it; a scene without a camera sees everything.
+        public bool isVisible { get { return enabled && gameObject.activeInHierarchy && Camera.InView(transform); } }
 
         public Material sharedMaterial
         {
@@ -177,6 +178,23 @@ namespace UnityEngine
         }
 
         public Vector3 ScreenToWorldPoint(Vector3 p) { return ViewportToWorldPoint(new Vector3(p.x / Screen.width, p.y / Screen.height, p.z)); }
+
+        // Whether an enabled camera's view holds the object (its position, half its scale around it); true when the
+        // scene has no camera.
+        internal static bool InView(Transform p_Transform)
+        {
+            bool any = false;
+            Vector3 half = p_Transform.lossyScale * 0.5f;
+            foreach (Object o in EngineHost.FindObjects(typeof(Camera), false))
+            {
+                Camera c = (Camera)o;
+                if (!c.enabled) continue;
+                any = true;
+                Vector3 min = c.WorldToViewportPoint(p_Transform.position - half), max = c.WorldToViewportPoint(p_Transform.position + half);
+                if (max.x >= 0f && min.x <= 1f && max.y >= 0f && min.y <= 1f) return true;
+            }
+            return !any;
+        }
 
         public Vector3 WorldToViewportPoint(Vector3 p)
         {

@@ -234,7 +234,11 @@ namespace UnityEngine
             }
         }
 
-        public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
+        public static void OpenURL(string url)
+        {
+            Debug.Log("Application.OpenURL: " + url);
+            EngineHost.OpenedURL = url;
+        }
 
         public static void Quit()
         {

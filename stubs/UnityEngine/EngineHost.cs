@@ -34,6 +34,9 @@ namespace UnityEngine
         // Set when the game calls Application.Quit.
         public static bool QuitRequested { get; internal set; }
 
+        // The last URL the game opened with Application.OpenURL.
+        public static string OpenedURL { get; internal set; }
+
         public static string ActiveScene { get { return s_ActiveScene; } }
 
         // The host's part of what a scene or prefab held that no field names: called with the scene's name for each
@@ -64,6 +67,7 @@ namespace UnityEngine
             s_PendingOperation = null;
             s_ActiveScene = string.Empty;
             QuitRequested = false;
+            OpenedURL = null;
             Coroutines.Clear();
             WWW.WaitAll();
             Physics.Clear();

@@ -137,8 +137,7 @@ namespace UnityEngine
 
         static void Collect<T>(GameObject go, bool includeInactive, List<T> list)
         {
-            if (!includeInactive && !go.activeInHierarchy && !go.m_IsAsset) return;
-            if (!includeInactive && go.m_IsAsset && !go.m_ActiveSelf) return;
+            if (!includeInactive && !go.m_ActiveSelf) return;
             foreach (Component c in go.m_Components)
                 if (!c.m_Destroyed && c is T) list.Add((T)(object)c);
             foreach (Transform child in go.m_Transform.m_Children)
@@ -149,9 +148,8 @@ namespace UnityEngine
         {
             for (Transform t = m_Transform; t != null; t = t.parent)
             {
-                if (!t.gameObject.activeInHierarchy && !t.gameObject.m_IsAsset) continue;
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null && !(c is Object && (Object)(object)c == null)) return c;
+                foreach (Component c in t.gameObject.m_Components)
+                    if (!c.m_Destroyed && c is T) return (T)(object)c;
             }
             return default(T);
         }

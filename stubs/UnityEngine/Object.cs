@@ -136,6 +136,16 @@ namespace UnityEngine
             return (Object)map[original];
         }
 
+        // An engine component's own state (a collider's size and center, a camera's size, ...), which Unity serializes too.
+        static void CopyBuiltIn(Component source, Component copy)
+        {
+            for (Type t = source.GetType(); t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsInitOnly) f.SetValue(copy, f.GetValue(source));
+            }
+        }
+
         static GameObject CloneObject(GameObject source, Transform parent, Dictionary<object, object> map, List<Component> created)
         {
             GameObject copy = new GameObject(source.name);
@@ -153,6 +163,7 @@ namespace UnityEngine
                 if (c is Transform) continue;
                 Component cc = copy.AddComponentInternal(c.GetType(), false);
                 if (c is Behaviour) ((Behaviour)cc).m_Enabled = ((Behaviour)c).m_Enabled;
+                if (!(c is MonoBehaviour)) CopyBuiltIn(c, cc);
                 map[c] = cc;
                 created.Add(cc);
             }

@@ -258,7 +258,9 @@ namespace UnityEngine.Purchasing
             {
                 string v_TransactionId = Guid.NewGuid().ToString("N");
                 string v_Purchase = JsonConvert.SerializeObject(new { orderId = v_TransactionId, productId = p_Product.definition.storeSpecificId, purchaseToken = v_TransactionId });
-                string v_Payload = JsonConvert.SerializeObject(new { json = v_Purchase, signature = string.Empty });
+                // No store key exists here: the signature is a digest of the purchase data, in the store's base64 form.
+                string v_Signature = Convert.ToBase64String(System.Security.Cryptography.SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(v_Purchase)));
+                string v_Payload = JsonConvert.SerializeObject(new { json = v_Purchase, signature = v_Signature });
                 return JsonConvert.SerializeObject(new { Store = GooglePlay.Name, TransactionID = v_TransactionId, Payload = v_Payload });
             }
         }

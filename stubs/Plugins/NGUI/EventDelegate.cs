@@ -28,6 +28,9 @@ public class EventDelegate
         mMethodName = methodName;
     }
 
+    public MonoBehaviour target { get { return mTarget; } }
+    public string methodName { get { return mMethodName; } }
+
     public bool Execute()
     {
         if (!ReferenceEquals(mTarget, null))

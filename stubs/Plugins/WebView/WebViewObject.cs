@@ -18,6 +18,7 @@ public class WebViewObject : MonoBehaviour
 
     public void LoadURL(string p_Url)
     {
+        Debug.Log("WebViewObject.LoadURL: " + p_Url);
         Url = p_Url;
     }
 

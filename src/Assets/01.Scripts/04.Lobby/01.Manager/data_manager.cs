@@ -441,7 +441,7 @@ public class data_manager : DontDestroySingleton<data_manager> {
     {
         int v_Price = 0;
         m_BuyCheckAction = p_Action;
-        if (p_Type == (int)ItemType.GOLD)
+        if (p_Type == (int)BuyType.GOLD)
         {
             v_Price = m_UserInfo.m_UserData.data.UserGameData.Gold;
         }
@@ -451,7 +451,7 @@ public class data_manager : DontDestroySingleton<data_manager> {
         }
         if (v_Price < p_UsePrice)
         {
-            if (p_Type == (int)ItemType.GOLD)
+            if (p_Type == (int)BuyType.GOLD)
             {
                 m_BuyCheckStr = TextLocalizeManager.instance.GetLocalizeText("Contents_Shop_Lackgold");
                 m_ButtonHandler = delegate ()

@@ -722,7 +722,7 @@ public class UIBattle : UiBaseObject<UIBattle>
 		// 닉네임이 비어있지않을시 체크
 		else if (!string.IsNullOrEmpty(l_Data.NickName))
 		{
-			UIState = UI_State.END;
+			UIState = UI_State.FREE_FIGHTER;
 		}
 	}
 

@@ -138,7 +138,7 @@ public class UIPopupHelperInfo : UiBaseObject<UIPopupHelperInfo>
                 {
                     OnExitButton();
                     CYNOVIA.Common.Utils.DontDestroySingleton<CYNOVIA.Common.Utils.MessageManager>.instance.SendMsg(CYNOVIA.Common.Utils.e_message_manager.e_message_inside_game_event_experience_buy,
-                        new DeckUpgradeSendPacket(m_HelperData.m_Data.ListSN, (int)MachineEventType.Event), null);
+                        new DeckUpgradeSendPacket(m_HelperData.m_Data.ListSN, (int)ItemType.HELPER), null);
                 });
         }
     }
