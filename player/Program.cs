@@ -1,5 +1,7 @@
-// Reads the user's commands, one a line, and runs the game: frames N | until SCENE [N] | click PATH | input PATH TEXT |
-// touch X Y | drag X1 Y1 X2 Y2 N | key NAME | screen | quit. End of input quits.
+// Starts the game at the scene named on the command line (LogoScene when none is), reads the user's commands, one a
+// line, and runs the game: frames N | until SCENE [N] | click PATH | input PATH TEXT | touch X Y |
+// drag X1 Y1 X2 Y2 N | key NAME | screen | quit. End of input quits.
+// `--editor FOLDER` runs the editor's data tools on that folder instead.
 using System;
 using UnityEngine;
 
@@ -9,8 +11,9 @@ namespace GalaxyAttack.Player
     {
         public static void Main(string[] p_Args)
         {
+            if (p_Args.Length == 2 && p_Args[0] == "--editor") { EditorTools.Run(p_Args[1]); return; }
             GamePlayer.Reset();
-            GamePlayer.Start(GamePlayer.FirstScene);
+            GamePlayer.Start(p_Args.Length > 0 ? p_Args[0] : GamePlayer.FirstScene);
             string line;
             while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)
             {

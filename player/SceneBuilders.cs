@@ -13,6 +13,7 @@ namespace GalaxyAttack.Player
             EngineHost.RegisterScene("LoginScene", BuildLoginScene);
             EngineHost.RegisterScene("LobbyScene", BuildLobbyScene);
             EngineHost.RegisterScene("IngameScene", BuildIngameScene);
+            EngineHost.RegisterScene("IngameTestScene", BuildIngameTestScene);
         }
 
         static GameObject Root(string p_Name)

@@ -212,12 +212,13 @@ namespace UnityEngine
     public static class Application
     {
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isPlaying { get { return true; } }
+        // The editor sets these two: not playing, and the project's Assets folder.
+        public static bool isPlaying { get; set; } = true;
         public static bool isEditor { get { return false; } }
         public static int targetFrameRate { get; set; }
         public static bool runInBackground { get; set; }
         public static string version { get { return "1.0.0"; } }
-        public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
+        public static string dataPath { get; set; } = AppContext.BaseDirectory.TrimEnd('/', '\\');
         public static string persistentDataPath { get { return System.IO.Path.Combine(System.IO.Path.GetTempPath(), "GalaxyAttack"); } }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 

@@ -32,5 +32,7 @@ public class CircleBullet : Bullet
 			
 			v_rad += v_Alpha;
 		}
+
+		Destroy(gameObject);
 	}
 }
