@@ -143,6 +143,7 @@ namespace GalaxyAttack.Player
                 UISprite sprite = widget as UISprite;
                 if (label != null) line.Append(" \"").Append(label.text).Append('"');
                 if (sprite != null) line.Append(" [").Append(sprite.spriteName).Append(']');
+                if (sprite != null && sprite.fillAmount < 1f) line.Append(" fill ").Append(sprite.fillAmount.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
                 p_Lines.Add(line.ToString());
             }
             foreach (Transform child in p_Object.transform) Visit(child.gameObject, p_Lines);

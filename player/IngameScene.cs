@@ -79,23 +79,69 @@ namespace GalaxyAttack.Player
             ui.m_StageObject = Child(ui.gameObject, "m_StageObject");
             Tween<TweenScale>(Child(ui.m_StageObject, "StageTween"), 1.5f);
             ui.m_BossWarningObject = Child(ui.gameObject, "m_BossWarningObject");
-            Tween<TweenAlpha>(Child(ui.m_BossWarningObject, "WarningTween"), 2f);
+            GameObject warning = Child(ui.m_BossWarningObject, "Warning");
+            warning.AddComponent<UISprite>();
+            Tween<TweenAlpha>(warning, 2f);
+            // The boss's HP bar and its danger sign show with the gauge.
             ui.m_BossGaugeObject = Child(ui.gameObject, "m_BossGaugeObject");
             Tween<TweenScale>(ui.m_BossGaugeObject, 0.5f);
+            ui.m_BossGaugeBar = Child(ui.m_BossGaugeObject, "m_BossGaugeBar").AddComponent<UISprite>();
+            ui.m_BossDangerSprite = Child(ui.m_BossGaugeObject, "m_BossDangerSprite").AddComponent<UISprite>();
             ui.m_CountDownTime = 1f;
             ui.m_SwipeDetector = Child(ui.gameObject, "m_SwipeDetector").AddComponent<SwipeDetector>();
             ui.m_SwipeDetector.minSwipeDistY = 3f;
-            ui.m_UIIngameOver = Child(root, "m_UIIngameOver").AddComponent<UIIngameOver>();
-            ui.m_UIIngameOver.gameObject.AddComponent<Animator>();
-            ui.m_UIIngameOver.m_Button_AD = Child(ui.m_UIIngameOver.gameObject, "m_Button_AD").AddComponent<UIButton>();
-            ui.m_UIIngameOver.m_Button_AD.gameObject.AddComponent<BoxCollider>();
-            ui.m_UIIngameOverPlanet = Child(root, "m_UIIngameOverPlanet").AddComponent<UIIngameOverPlanet>();
-            ui.m_UIIngameOverPlanet.gameObject.AddComponent<Animator>();
-            ui.m_UIIngameOverPlanet.m_Button_AD = Child(ui.m_UIIngameOverPlanet.gameObject, "m_Button_AD").AddComponent<UIButton>();
-            ui.m_UIIngameOverPlanet.m_Button_AD.gameObject.AddComponent<BoxCollider>();
-            ui.m_UIIngameOverPlanet.m_RewardItemSpriteArr = Components<UISprite>(ui.m_UIIngameOverPlanet, "m_RewardItemSpriteArr", 3);
-            ui.m_UIIngameOverPlanet.m_RewardItemLabelArr = Components<UILabel>(ui.m_UIIngameOverPlanet, "m_RewardItemLabelArr", 3);
-            Child(root, "UIPopupPause").AddComponent<UIPopupPause>();
+            BuildIngameOver(ui, root);
+            BuildIngameOverPlanet(ui, root);
+            // The pause popup's two buttons, which the inspector wires to its handlers by their names.
+            GameObject pause = Child(root, "UIPopupPause");
+            pause.AddComponent<UIPopupPause>();
+            Child(pause, "OnContinueButtonClick").AddComponent<UISprite>();
+            Child(pause, "OnExitButtonClick").AddComponent<UISprite>();
+        }
+
+        // The game-over panel: the ad button with its caption, the ruby continue with its price, the exit. The buttons the
+        // code names as objects carry their handlers (so a hidden button can't be pressed).
+        static void BuildIngameOver(UiIngameController p_Ui, GameObject p_Root)
+        {
+            UIIngameOver over = Child(p_Root, "m_UIIngameOver").AddComponent<UIIngameOver>();
+            p_Ui.m_UIIngameOver = over;
+            over.gameObject.AddComponent<Animator>();
+            over.m_Button_AD = AdButton(over.gameObject, out over.m_Label_Ads, out over.m_Button_NotAD);
+            over.m_Label_ADButton = ButtonLabel(over.m_Button_AD.gameObject, "m_Label_ADButton");
+            over.m_Button_Continue_Money = Child(over.gameObject, "OnMoneyContinueButtonClick");
+            over.m_Label_MoneyButton = ButtonLabel(over.m_Button_Continue_Money, "m_Label_MoneyButton");
+            over.m_Label_RubyCountFront = ButtonLabel(over.m_Button_Continue_Money, "m_Label_RubyCountFront");
+            over.m_Label_RubyCountBack = ButtonLabel(over.m_Button_Continue_Money, "m_Label_RubyCountBack");
+            over.m_Button_Exit = Child(over.gameObject, "OnExitButtonClick");
+            over.m_Label_Exit = ButtonLabel(over.m_Button_Exit, "m_Label_Exit");
+        }
+
+        // The planet's result: its rewards, the list, retry and next buttons, and the continues of a failed run.
+        static void BuildIngameOverPlanet(UiIngameController p_Ui, GameObject p_Root)
+        {
+            UIIngameOverPlanet over = Child(p_Root, "m_UIIngameOverPlanet").AddComponent<UIIngameOverPlanet>();
+            p_Ui.m_UIIngameOverPlanet = over;
+            over.gameObject.AddComponent<Animator>();
+            over.m_Button_AD = AdButton(over.gameObject, out over.m_Label_Ads, out over.m_Button_NotAD);
+            over.m_Button_Continue_Money = Child(over.gameObject, "OnMoneyContinueButtonClick");
+            over.m_Label_RubyCountFront = ButtonLabel(over.m_Button_Continue_Money, "m_Label_RubyCountFront");
+            over.m_Label_RubyCountBack = ButtonLabel(over.m_Button_Continue_Money, "m_Label_RubyCountBack");
+            over.m_RewardItemSpriteArr = Components<UISprite>(over, "m_RewardItemSpriteArr", 2);
+            over.m_RewardItemLabelArr = Components<UILabel>(over, "m_RewardItemLabelArr", 2);
+        }
+
+        static UIButton AdButton(GameObject p_Panel, out UILabel p_Caption, out UISprite p_NotAd)
+        {
+            GameObject button = Child(p_Panel, "m_Button_AD");
+            button.AddComponent<BoxCollider>();
+            p_Caption = ButtonLabel(button, "m_Label_Ads");
+            p_NotAd = Child(button, "m_Button_NotAD").AddComponent<UISprite>();
+            return button.AddComponent<UIButton>();
+        }
+
+        static UILabel ButtonLabel(GameObject p_Parent, string p_Name)
+        {
+            return Child(p_Parent, p_Name).AddComponent<UILabel>();
         }
 
         static void Tween<T>(GameObject p_Object, float p_Duration) where T : UITweener

@@ -13,9 +13,11 @@ namespace GalaxyAttack.Player
             planet.m_ScrollView = scroll.AddComponent<UIScrollView>();
             scroll.AddComponent<UIPanel>();
             planet.m_PlanetItemArr = Components<UIPlanetItem>(scroll.GetComponent<UIScrollView>(), "UIPlanetItem", 3);
+            // An open planet pulses.
+            foreach (UIPlanetItem item in planet.m_PlanetItemArr) Tween<TweenScale>(item.gameObject, 1f);
             UIPopupPlanet popup = Root("UIPopupPlanet").AddComponent<UIPopupPlanet>();
-            popup.m_RewardItemSpriteArr = Components<UISprite>(popup, "m_RewardItemSpriteArr", 3);
-            popup.m_RewardItemLabelArr = Components<UILabel>(popup, "m_RewardItemLabelArr", 3);
+            popup.m_RewardItemSpriteArr = Components<UISprite>(popup, "m_RewardItemSpriteArr", 2);
+            popup.m_RewardItemLabelArr = Components<UILabel>(popup, "m_RewardItemLabelArr", 2);
         }
     }
 }

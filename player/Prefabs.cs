@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace GalaxyAttack.Player
 {
-    public static class Prefabs
+    public static partial class Prefabs
     {
         public static void Complete(string p_Source, GameObject p_Root)
         {
@@ -60,6 +60,7 @@ namespace GalaxyAttack.Player
             if (Has<Shield>(p_Root)) Shield(p_Root.GetComponent<Shield>());
             if (Has<Bomb>(p_Root)) Bomb(p_Root.GetComponent<Bomb>());
             if (Has<Enemy>(p_Root)) Enemy(p_Root.GetComponent<Enemy>());
+            if (Has<Boss>(p_Root)) Boss(p_Root.GetComponent<Boss>());
         }
 
         static void Item(GameObject p_Root)

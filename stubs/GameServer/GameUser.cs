@@ -179,6 +179,8 @@ namespace GalaxyAttack.Server
         public int PlayMode;
         public int Deck;
         public int ContinueCount;
+        // What the game's reports brought so far.
+        public Dictionary<string, int> Reported = new Dictionary<string, int>();
     }
 
     // An in-app purchase the client asked for: its nonce, and whether a store receipt completed it.

@@ -55,22 +55,27 @@ namespace GalaxyAttack.Server
             JArray spent = p_Request.List("SpendItem");
             JObject planet = game.PlayMode == 1103 && stage > 0 ? NeedRow("PlanetInfo", stage) : null;
 
-            user.Game = null;
+            // A failed planet run reports when it fails and may go on with a continue; its next report carries the totals
+            // of the whole run, so what a game reported before is not counted again.
+            bool first = game.Reported.Count == 0;
+            user.Game = game.PlayMode == 1103 && stage == 0 ? game : null;
+            gold = Unreported(game, "Gold", gold);
+            box = Unreported(game, "BoxCount", box);
             user.Gold += gold;
             user.BoxCount += box;
-            user.PlayCount++;
+            if (first) user.PlayCount++;
 
             JArray freeItems = new JArray();
             foreach (KeyValuePair<int, IDeckItem> item in user.DeckItems().Where(x => x.Value.Deck == game.Deck && x.Value is UserMachine).ToList())
             {
                 UserMachine machine = (UserMachine)item.Value;
-                if (machine.FreeType == 0) continue;
+                if (machine.FreeType == 0 || !first) continue;
                 machine.PlayCount++;
                 freeItems.Add(new JObject { ["ItemType"] = item.Key, ["ListSN"] = machine.ListSN, ["PlayCount"] = machine.PlayCount });
             }
 
             foreach (JObject m in missions)
-                AddMission(user, (int)m["PlayType"], (int)m["TargetIndex"], (int)m["Number"]);
+                AddMission(user, (int)m["PlayType"], (int)m["TargetIndex"], Unreported(game, "Mission" + m["PlayType"] + "/" + m["TargetIndex"], (int)m["Number"]));
 
             // What is left of the deck's shields, bombs and nitros after the game.
             foreach (JObject s in spent)
@@ -123,6 +128,15 @@ namespace GalaxyAttack.Server
                     ["RewardItemInfo"] = rewards
                 }
             };
+        }
+
+        // The part of a game's total that its earlier reports did not bring.
+        static int Unreported(GamePlay p_Game, string p_Key, int p_Total)
+        {
+            int before;
+            p_Game.Reported.TryGetValue(p_Key, out before);
+            p_Game.Reported[p_Key] = p_Total;
+            return Math.Max(0, p_Total - before);
         }
 
         // GET ingame/gamecontinue: another life for rubies, dearer with each continue of the game.

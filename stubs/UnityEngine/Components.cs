@@ -57,17 +57,23 @@ namespace UnityEngine
     {
         internal string m_Name;
         internal float m_NormalizedTime;
+        internal float m_Length;
 
         public bool IsName(string name) { return m_Name == name || (m_Name != null && m_Name.EndsWith("." + name)); }
-        public float length { get { return Animator.StateLength; } }
+        public float length { get { return m_Length; } }
         public float normalizedTime { get { return m_NormalizedTime; } }
     }
 
-    // No animation clips: a state plays for StateLength seconds of game time.
+    // A state plays the clip of that name of the controller (StateLength seconds of game time when there is none); after
+    // Update, as Unity's animation pass, the events the clip's time passed are sent to the scripts on the animator's object.
     public class Animator : Behaviour
     {
         public const float StateLength = 1f;
+        static readonly System.Collections.Generic.List<Animator> s_Playing = new System.Collections.Generic.List<Animator>();
         string m_State;
+        AnimationClip m_Clip;
+        float m_EventTime;
+        int m_Plays;
         float m_StateTime;
         float m_StartTime;
         float m_Speed = 1f;
@@ -79,6 +85,9 @@ namespace UnityEngine
         }
 
         float CurrentTime() { return m_StateTime + (Time.time - m_StartTime) * m_Speed; }
+        float Length { get { return m_Clip != null ? m_Clip.length : StateLength; } }
+
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 
         public static int StringToHash(string name) { return name.GetHashCode(); }
 
@@ -88,9 +97,42 @@ namespace UnityEngine
         public void Play(string stateName, int layer, float normalizedTime)
         {
             m_State = stateName;
-            m_StateTime = normalizedTime * StateLength;
+            m_Clip = runtimeAnimatorController != null ? runtimeAnimatorController.Find(stateName) : null;
+            m_StateTime = normalizedTime * Length;
+            m_EventTime = m_StateTime;
             m_StartTime = Time.time;
+            m_Plays++;
             enabled = true;
+            if (m_Clip != null && m_Clip.events.Length > 0 && !s_Playing.Contains(this)) s_Playing.Add(this);
+        }
+
+        // The engine's animation pass, once a frame.
+        internal static void Advance()
+        {
+            s_Playing.RemoveAll(a => a.m_Destroyed);
+            foreach (Animator animator in s_Playing.ToArray()) animator.SendEvents();
+        }
+
+        void SendEvents()
+        {
+            float now = CurrentTime(), from = m_EventTime;
+            int plays = m_Plays;
+            m_EventTime = now;
+            if (m_Clip == null || !isActiveAndEnabled) return;
+            foreach (AnimationEvent e in m_Clip.events)
+            {
+                if (e.time < from || e.time >= now) continue;
+                foreach (MonoBehaviour script in gameObject.GetComponents<MonoBehaviour>())
+                {
+                    System.Reflection.MethodInfo method = Messages.Find(script.GetType(), e.functionName);
+                    if (method == null) continue;
+                    System.Reflection.ParameterInfo[] ps = method.GetParameters();
+                    Type type = ps.Length == 0 ? null : ps[0].ParameterType;
+                    Messages.Send(script, e.functionName, type == typeof(int) ? e.intParameter : type == typeof(float) ? e.floatParameter : type == typeof(string) ? e.stringParameter : (object)e);
+                }
+                // An event that played another state ends this clip's events.
+                if (m_Plays != plays) return;
+            }
         }
 
         public void CrossFade(string stateName, float transitionDuration) { Play(stateName, -1, 0f); }
@@ -104,7 +146,7 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            return new AnimatorStateInfo { m_Name = m_State, m_NormalizedTime = m_State == null ? 0f : CurrentTime() / StateLength };
+            return new AnimatorStateInfo { m_Name = m_State, m_NormalizedTime = m_State == null ? 0f : CurrentTime() / Length, m_Length = Length };
         }
     }
 

@@ -110,6 +110,7 @@ namespace UnityEngine
             Pass("Update");
             RunInvokes();
             Coroutines.Run(CoroutinePhase.Update);
+            Animator.Advance();
             Pass("LateUpdate");
             Coroutines.Run(CoroutinePhase.EndOfFrame);
 

@@ -22,14 +22,14 @@ namespace GalaxyAttack.Tests
 
         static string SourceFile([CallerFilePath] string p_Path = "") { return p_Path; }
 
-        static InGameManager Game { get { return NormalSingleton<InGameManager>.instance; } }
-        static StageManager Stages { get { return NormalSingleton<StageManager>.instance; } }
-        static Ingame_Infomation_Data Info { get { return DontDestroySingleton<InGameDataManager>.instance.m_IngameInfomationData; } }
+        internal static InGameManager Game { get { return NormalSingleton<InGameManager>.instance; } }
+        internal static StageManager Stages { get { return NormalSingleton<StageManager>.instance; } }
+        internal static Ingame_Infomation_Data Info { get { return DontDestroySingleton<InGameDataManager>.instance.m_IngameInfomationData; } }
         static Ingame_Player_Data PlayerData { get { return DontDestroySingleton<InGameDataManager>.instance.m_PlayerData; } }
         static InGameItemManager Items { get { return NormalSingleton<InGameItemManager>.instance; } }
         static table_IngameItem ItemTable { get { return DontDestroySingleton<TableLoadManager>.instance.get_table<table_IngameItem>(); } }
 
-        static string Ui(string p_Label) { return GameSession.Label("UiIngameController/" + p_Label); }
+        internal static string Ui(string p_Label) { return GameSession.Label("UiIngameController/" + p_Label); }
 
         // Lobby, story button, the stage count-down: the first stage is playing.
         static void StartStory(GameSession p_Game)
@@ -62,7 +62,7 @@ namespace GalaxyAttack.Tests
             return p_Done();
         }
 
-        static void DragTo(float p_X)
+        internal static void DragTo(float p_X)
         {
             GamePlayer.Drag(ScreenX(Game.MainShip.m_Trans.position.x), 300, ScreenX(p_X), 300, 9);
         }

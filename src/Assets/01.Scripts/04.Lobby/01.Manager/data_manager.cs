@@ -986,7 +986,7 @@ public class data_manager : DontDestroySingleton<data_manager> {
 
     public void PlanetListRefresh()
     {
-        if (m_TablePlanetInfoArr == null)
+        if (m_TablePlanetInfoArr == null || m_TablePlanetInfoArr.Length == 0)
         {
             m_TablePlanetInfoArr = TableLoadManager.instance.get_table<table_Planet>().get_objects(x => x.Index > 0);
         }

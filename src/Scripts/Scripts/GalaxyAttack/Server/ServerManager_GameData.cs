@@ -237,7 +237,7 @@ public partial class ServerManager
                         if (v_Ship != null)
                         {
                             v_Ship.PlayCount = v_Packet.data.FreeItemInfo[i].PlayCount;
-                            if (0 >= v_Ship.PlayCount)
+                            if (DontDestroySingleton<TableLoadManager>.instance.get_table<table_FreeExperience>().get_object<table_FreeExperience_Info>(v_Ship.Index).PlayCount <= v_Ship.PlayCount)
                             {
                                 v_RefreshCheck = true;
                             }
@@ -248,7 +248,7 @@ public partial class ServerManager
                         if (v_Wing != null)
                         {
                             v_Wing.PlayCount = v_Packet.data.FreeItemInfo[i].PlayCount;
-                            if (0 >= v_Wing.PlayCount)
+                            if (DontDestroySingleton<TableLoadManager>.instance.get_table<table_FreeExperience>().get_object<table_FreeExperience_Info>(v_Wing.Index).PlayCount <= v_Wing.PlayCount)
                             {
                                 v_RefreshCheck = true;
                             }
