@@ -83,12 +83,10 @@ namespace UnityEngine
         static readonly List<Touch> s_Touches = new List<Touch>();
         static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
-        static readonly HashSet<KeyCode> s_Up = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> s_PendingDown = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> s_PendingUp = new HashSet<KeyCode>();
         static readonly bool[] s_Mouse = new bool[3];
         static readonly bool[] s_MouseDown = new bool[3];
-        static readonly bool[] s_MouseUp = new bool[3];
 
         public static Vector3 mousePosition { get; set; }
         public static int touchCount { get { return s_Touches.Count; } }
@@ -97,10 +95,8 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) { return s_Held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return s_Up.Contains(key); }
         public static bool GetMouseButton(int button) { return s_Mouse[button]; }
         public static bool GetMouseButtonDown(int button) { return s_MouseDown[button]; }
-        public static bool GetMouseButtonUp(int button) { return s_MouseUp[button]; }
 
         // Host side: the touches of the coming frames (empty when the finger is lifted).
         public static void SetTouches(params Touch[] p_Touches)
@@ -115,14 +111,13 @@ namespace UnityEngine
         public static void SetMouseButton(int p_Button, bool p_Pressed)
         {
             if (p_Pressed && !s_Mouse[p_Button]) s_MouseDown[p_Button] = true;
-            if (!p_Pressed && s_Mouse[p_Button]) s_MouseUp[p_Button] = true;
             s_Mouse[p_Button] = p_Pressed;
         }
 
         internal static void BeginFrame()
         {
             foreach (KeyCode k in s_PendingDown) { s_Down.Add(k); s_Held.Add(k); }
-            foreach (KeyCode k in s_PendingUp) { s_Up.Add(k); s_Held.Remove(k); }
+            foreach (KeyCode k in s_PendingUp) s_Held.Remove(k);
             s_PendingDown.Clear();
             s_PendingUp.Clear();
         }
@@ -130,8 +125,7 @@ namespace UnityEngine
         internal static void EndFrame()
         {
             s_Down.Clear();
-            s_Up.Clear();
-            for (int i = 0; i < 3; i++) s_MouseDown[i] = s_MouseUp[i] = false;
+            for (int i = 0; i < 3; i++) s_MouseDown[i] = false;
         }
 
         internal static void Reset()

@@ -81,13 +81,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
 
-    public sealed class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal readonly float m_Seconds;
-
-        public WaitForSecondsRealtime(float time) { m_Seconds = time; }
-    }
-
     public sealed class WaitForEndOfFrame : YieldInstruction
     {
     }
@@ -185,7 +178,6 @@ namespace UnityEngine
             if (phase != CoroutinePhase.Update) return false;
             if (wait == null) return true;
             if (wait is WaitForSeconds) return Time.time >= c.m_WaitUntil;
-            if (wait is WaitForSecondsRealtime) return Time.realtimeSinceStartup >= c.m_WaitUntil;
             if (wait is Coroutine) return ((Coroutine)wait).m_Done;
             if (wait is AsyncOperation) return ((AsyncOperation)wait).isDone;
             if (wait is WWW) return ((WWW)wait).isDone;
@@ -228,7 +220,6 @@ namespace UnityEngine
                 }
                 c.m_Wait = current;
                 if (current is WaitForSeconds) c.m_WaitUntil = Time.time + ((WaitForSeconds)current).m_Seconds;
-                if (current is WaitForSecondsRealtime) c.m_WaitUntil = Time.realtimeSinceStartup + ((WaitForSecondsRealtime)current).m_Seconds;
                 if (current is Coroutine && ((Coroutine)current).m_Done) continue;
                 return;
             }

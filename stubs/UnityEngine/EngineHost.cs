@@ -28,7 +28,6 @@ namespace UnityEngine
             public MonoBehaviour m_Target;
             public string m_Method;
             public float m_Time;
-            public float m_Repeat;
         }
 
         // Set when the game calls Application.Quit.
@@ -354,19 +353,14 @@ namespace UnityEngine
             obj.m_Destroyed = true;
         }
 
-        internal static void AddInvoke(MonoBehaviour p_Target, string p_Method, float p_Time, float p_Repeat)
+        internal static void AddInvoke(MonoBehaviour p_Target, string p_Method, float p_Time)
         {
-            s_Invokes.Add(new InvokeEntry { m_Target = p_Target, m_Method = p_Method, m_Time = Time.time + p_Time, m_Repeat = p_Repeat });
+            s_Invokes.Add(new InvokeEntry { m_Target = p_Target, m_Method = p_Method, m_Time = Time.time + p_Time });
         }
 
         internal static void CancelInvoke(MonoBehaviour p_Target, string p_Method)
         {
             s_Invokes.RemoveAll(e => ReferenceEquals(e.m_Target, p_Target) && (p_Method == null || e.m_Method == p_Method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour p_Target, string p_Method)
-        {
-            return s_Invokes.Any(e => ReferenceEquals(e.m_Target, p_Target) && e.m_Method == p_Method);
         }
 
         static void RunInvokes()
@@ -375,8 +369,7 @@ namespace UnityEngine
             {
                 if (e.m_Target.m_Destroyed) { s_Invokes.Remove(e); continue; }
                 if (Time.time < e.m_Time) continue;
-                if (e.m_Repeat > 0f) e.m_Time += e.m_Repeat;
-                else s_Invokes.Remove(e);
+                s_Invokes.Remove(e);
                 Messages.Call(e.m_Target, e.m_Method, null);
             }
         }

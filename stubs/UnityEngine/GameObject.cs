@@ -173,13 +173,6 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-        {
-            SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-            foreach (Transform child in m_Transform.m_Children.ToArray())
-                child.gameObject.BroadcastMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-        }
-
         // Finds an active object by name, or by a path of names joined by '/'.
         public static GameObject Find(string name)
         {
@@ -198,8 +191,6 @@ namespace UnityEngine
             }
             return null;
         }
-
-        public static GameObject FindWithTag(string p_Tag) { return FindGameObjectWithTag(p_Tag); }
 
         public static GameObject FindGameObjectWithTag(string p_Tag)
         {

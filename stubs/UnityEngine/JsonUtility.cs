@@ -53,12 +53,6 @@ namespace UnityEngine
             return result;
         }
 
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            JsonConvert.PopulateObject(json, objectToOverwrite, s_Settings);
-            Defaults(objectToOverwrite, 0);
-        }
-
         static void Defaults(object obj, int depth)
         {
             if (obj == null || depth > 7 || obj is string || obj.GetType().IsPrimitive || obj.GetType().IsEnum || obj is Object) return;

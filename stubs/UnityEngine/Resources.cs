@@ -46,7 +46,6 @@ namespace UnityEngine
 
         public void ReadPixels(Rect source, int destX, int destY) { }
         public void Apply() { }
-        public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
         public byte[] EncodeToPNG() { return new byte[0]; }
     }
 

@@ -76,12 +76,6 @@ namespace UnityEngine
             }
         }
 
-        public static void FillDefaultsDeep(object obj)
-        {
-            if (obj == null) return;
-            FillDefaults(obj, 0);
-        }
-
         public static void CopyFields(object source, object target, Dictionary<object, object> map) { CopyFields(source, target, map, 0); }
 
         static void CopyFields(object source, object target, Dictionary<object, object> map, int depth)
