@@ -79,6 +79,14 @@ namespace GalaxyAttack.Player
             Nest(item, "m_DeckUseObject", "m_DeckUseMark");
             item.m_DeckInfoButton = Child(p_Template, "OnInfoButtonClick");
             Nest(item, "m_DeckInfoButton", "m_DeckInfoLabel");
+            DeckHelperItem helper = item as DeckHelperItem;
+            if (helper != null)
+            {
+                // A trial helper's buy button, with its label, opens the helper's info popup as the info button does.
+                Nest(helper, "m_FreeButtonObject", "m_DeckUpgradeLabel");
+                foreach (GameObject button in new[] { helper.m_DeckInfoButton, helper.m_FreeButtonObject })
+                    EventDelegate.Add(button.AddComponent<UIButton>().onClick, helper.OnInfoButtonClick);
+            }
             if (!(item is DeckShipItem) && !(item is DeckWingItem)) return;
             Set(item, "m_DeckUpgradeButton", Child(p_Template, "OnDeckUpgradeButtonClick"));
             Nest(item, "m_DeckUpgradeButton", "m_DeckUpgradeLabel");

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CYNOVIA.Common.Utils;
 using GalaxyAttack.Player;
 using GalaxyAttack.Server;
 using UnityEngine;
@@ -25,13 +26,19 @@ namespace GalaxyAttack.Tests
             GamePlayer.Start(GamePlayer.FirstScene);
         }
 
-        // From the logo through the login to the lobby, nickname set.
-        public void StartInLobby(string p_NickName = "Pilot")
+        // From the logo through the login to the lobby, nickname set. A new guest gets the free trial after the nickname;
+        // unless the test asks for it, the guest is one who had it before.
+        public void StartInLobby(string p_NickName = "Pilot", bool p_FreeTrial = false)
         {
             StartGame();
             Assert.True(GamePlayer.Until("LobbyScene", 2000) >= 0, "the lobby was not reached");
             GamePlayer.Frames(10);
             if (p_NickName == null) return;
+            if (!p_FreeTrial)
+            {
+                ClientGameAccessPacket info = DontDestroySingleton<data_manager>.instance.user_info;
+                info.m_UserData.data.UserGameData.ExperienceFree = Server.Users.Values.Single(x => x.UserSN == info.m_LoginData.data.UserSN).ExperienceFree = 1;
+            }
             Assert.True(GamePlayer.Input("m_UserNameInput", p_NickName));
             Assert.True(GamePlayer.Click("UIPopupSingleInputField/m_OKButton"));
             GamePlayer.Frames(10);

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Net.Http;
 using CYNOVIA.Common.Utils;
 using GalaxyAttack.Player;
 using GalaxyAttack.Server;
@@ -145,12 +144,29 @@ namespace GalaxyAttack.Tests
             }
         }
 
+        // A new pilot gets the free trial after the nickname, once: a fighter, a wing and a helper to try, in deck 1.
+        [Fact]
+        public void ANewPilotGetsTheFreeTrialOnceAfterTheNickname()
+        {
+            using (GameSession game = Lobby(true))
+            {
+                Assert.Equal(Text("Event_FreeExperience"), GameSession.Label("UIPopupMoneyInfo/m_Label_Info"));
+                Assert.Equal("5", GameSession.Label("UIBattle/m_FreeObjLabelArr0"));
+                Assert.Equal(10003, NormalSingleton<UIDeck>.instance.m_DeckCurrentEquipShipArr[0].Index);
+                Assert.Equal(1, game.User.Ships.Single(x => x.Index == 10003).Deck);
+
+                Relaunch(game);
+                Assert.False(GameSession.Shown("UIPopupMoneyInfo"));
+                Assert.False(GameSession.Shown("UIPopupInfo"));
+                Assert.Equal("5", GameSession.Label("UIBattle/m_FreeObjLabelArr0"));
+            }
+        }
+
         [Fact]
         public void KeepsAFreeTrialFighterForItsRubies()
         {
-            using (GameSession game = Lobby())
+            using (GameSession game = Lobby(true))
             {
-                ServerGivesAFreeTrial(game);
                 game.User.Cash = 200;
                 Relaunch(game);
                 Click("UIMainMenu/ToggleDeck");
@@ -169,9 +185,8 @@ namespace GalaxyAttack.Tests
         [Fact]
         public void TheEndOfAFreeTrialWhosePlaysAreUsedUpIsConfirmed()
         {
-            using (GameSession game = Lobby())
+            using (GameSession game = Lobby(true))
             {
-                ServerGivesAFreeTrial(game);
                 game.User.Ships.Single(x => x.Index == 10003).PlayCount = 5;
                 Relaunch(game);
                 Assert.Equal(Text("Event_ExperienceEnd"), GameSession.Label("UIPopupMoneyInfo/m_Label_Message"));
@@ -179,7 +194,24 @@ namespace GalaxyAttack.Tests
 
                 Assert.False(GameSession.Shown("UIPopupMoneyInfo"));
                 Assert.DoesNotContain(game.User.Ships, x => x.Index == 10003);
+                Assert.DoesNotContain(DontDestroySingleton<data_manager>.instance.user_info.m_UserData.data.UserShipList, x => x.Index == 10003);
                 Assert.Contains(game.User.Wings, x => x.Index == 30003);
+            }
+        }
+
+        // A trial helper's card has a buy button in place of its info button: it shows the price, and too few rubies are
+        // refused.
+        [Fact]
+        public void ATrialHelpersBuyButtonShowsItsPriceAndTooFewRubiesAreRefused()
+        {
+            using (GameSession game = Lobby(true))
+            {
+                Click("UIPopupMoneyInfo/OnOKButtonClick", "UIMainMenu/ToggleDeck", "UIDeck/m_DeckItemToggleArr2", "DeckHelperItem_0/m_FreeButtonObject");
+                Assert.Equal("60", GameSession.Label("UIPopupHelperInfo/m_LabelExperiencePrice"));
+                Click("UIPopupHelperInfo/OnEventBuyButton");
+
+                Assert.Equal(Text("Contents_Shop_LackRuby"), GameSession.Label(Notice));
+                Assert.Equal(1, game.User.Helpers.Single(x => x.Index == 50003).FreeType);
             }
         }
 
@@ -278,12 +310,12 @@ namespace GalaxyAttack.Tests
         }
 
         // A guest in the lobby, nickname set.
-        static GameSession Lobby()
+        static GameSession Lobby(bool p_FreeTrial = false)
         {
             GameSession game = new GameSession();
             try
             {
-                game.StartInLobby();
+                game.StartInLobby("Pilot", p_FreeTrial);
             }
             catch
             {
@@ -317,14 +349,6 @@ namespace GalaxyAttack.Tests
         {
             GamePlayer.Reset();
             p_Game.StartInLobby(null);
-        }
-
-        // The server's free-trial event (user/experiencefree, which the client never asks for): a fighter, a wing and a
-        // helper to try, in deck 1.
-        static void ServerGivesAFreeTrial(GameSession p_Game)
-        {
-            using (HttpClient client = new HttpClient())
-                client.GetStringAsync(p_Game.Server.UrlHead + "user/experiencefree/" + p_Game.User.UserSN + "/" + p_Game.User.UserAuthCode).Wait();
         }
     }
 }

@@ -722,6 +722,15 @@ public class UIBattle : UiBaseObject<UIBattle>
 		// 닉네임이 비어있지않을시 체크
 		else if (!string.IsNullOrEmpty(l_Data.NickName))
 		{
+			// 무료체험을 받은 적이 없으면 무료체험 지급
+			if (DontDestroySingleton<data_manager>.instance.user_info.m_UserData.data.UserGameData.ExperienceFree == 0)
+			{
+				DontDestroySingleton<MessageManager>.instance.SendMsg(e_message_manager.e_message_inside_game_event_experience_send);
+			}
+			else
+			{
+				FreeExperienceCheckRefrash();
+			}
 			UIState = UI_State.FREE_FIGHTER;
 		}
 	}

@@ -37,6 +37,7 @@ public partial class ServerManager
             DontDestroySingleton<data_manager>.instance.user_info.m_LoginData.data.NickName = v_ResultPacket.data.NickName;
             NormalSingleton<UIPopupSingleInputField>.instance.OpenPopup(false);
             NormalSingleton<UIBattle>.instance.Reflash();
+            NormalSingleton<UIBattle>.instance.UIState = UI_State.NICKNAME;
         }
     }
 
@@ -1857,6 +1858,7 @@ public partial class ServerManager
         }
         else
         {
+            DontDestroySingleton<MessageManager>.instance.SendMsg(e_message_manager.e_message_net_server_req_user_access_data_all, null, null);
         }
     }
     #endregion
