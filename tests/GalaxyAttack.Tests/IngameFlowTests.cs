@@ -365,6 +365,35 @@ namespace GalaxyAttack.Tests
             }
         }
 
+        // A planet retried from its result is a game of its own: what the failed run left waiting doesn't reach it, so its
+        // ships come and go until its own result shows (the ship left standing, each result looked at for a while).
+        [Fact]
+        public void RetriedPlanetsLoseTheirShipsToTheirOwnResult()
+        {
+            using (GameSession game = new GameSession())
+            {
+                game.StartInLobby();
+                UnityEngine.Random.InitState(1);
+                foreach (string click in s_Planet) Click(click);
+                for (int run = 1; run <= 3; run++)
+                {
+                    Assert.True(Stand(() => Shown("m_UIIngameOverPlanet"), 4000), "run " + run + " did not end");
+                    if (run == 3) break;
+                    GamePlayer.Frames(150);
+                    InGameManager before = Game;
+                    Click(PlanetOver + "m_RetryButton");
+                    Assert.True(Stand(() => Game != before && !Shown("m_UIIngameOverPlanet"), 300), "run " + run + " was not retried");
+                }
+            }
+        }
+
+        // Frames until the condition holds, the ship left standing.
+        static bool Stand(Func<bool> p_Done, int p_MaxFrames)
+        {
+            for (int i = 0; i < p_MaxFrames && !p_Done(); i++) GamePlayer.Frames(1);
+            return p_Done();
+        }
+
         // A failed planet run reports its result at once and may go on after an ad; its next report brings only what the
         // run added since, so the server counts the run once.
         [Fact]

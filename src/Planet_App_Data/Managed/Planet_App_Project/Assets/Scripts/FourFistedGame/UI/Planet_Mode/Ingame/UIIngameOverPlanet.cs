@@ -216,6 +216,7 @@ public class UIIngameOverPlanet : MonoBehaviour
 
 	private void OnRetryAction()
 	{
+		ax.util.AXDontDestroyObject<CoroutineHelper>.instance.AllStopCorutine();
 		if (!m_Success)
 		{
 			for (int i = 0; i < Utils.NormalSingleton<StageManager>.instance.m_EnemyList.Count; i++)
