@@ -7,15 +7,11 @@ namespace UnityEngine
     {
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool isPlaying { get; private set; }
 
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip p_Clip) { }
         public void PlayOneShot(AudioClip p_Clip, float volumeScale) { }
     }
 
@@ -49,8 +45,6 @@ namespace UnityEngine
 
     public class Light : Behaviour
     {
-        public Color color { get; set; } = Color.white;
-        public float intensity { get; set; } = 1f;
     }
 
     public struct AnimatorStateInfo
@@ -159,8 +153,6 @@ namespace UnityEngine
             isPlaying = true;
             return true;
         }
-
-        public void Stop() { isPlaying = false; }
     }
 
     public class ParticleSystem : Component
@@ -187,13 +179,11 @@ namespace UnityEngine
 
         public void Play() { Play(true); }
         public void Play(bool withChildren) { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
     }
 
     // An orthographic camera: screen pixels map onto the world rectangle it sees.
     public class Camera : Behaviour
     {
-        public bool orthographic { get; set; } = true;
         public float orthographicSize { get; set; } = 5f;
         public float aspect { get { return (float)Screen.width / Screen.height; } }
 
@@ -242,12 +232,6 @@ namespace UnityEngine
         {
             Vector3 local = Quaternion.Inverse(transform.rotation) * (p - transform.position);
             return new Vector3(local.x / (2f * orthographicSize * aspect) + 0.5f, local.y / (2f * orthographicSize) + 0.5f, local.z);
-        }
-
-        public Vector3 WorldToScreenPoint(Vector3 p)
-        {
-            Vector3 v = WorldToViewportPoint(p);
-            return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
         }
     }
 

@@ -11,15 +11,10 @@ namespace UnityEngine
     {
         static float s_Time, s_DeltaTime, s_UnscaledTime, s_TimeScale = 1f;
         static int s_FrameCount;
-        internal static bool s_InFixedStep;
 
         public static float time { get { return s_Time; } }
         public static float deltaTime { get { return s_DeltaTime; } }
-        public static float fixedDeltaTime { get { return s_DeltaTime; } set { } }
-        public static float unscaledDeltaTime { get { return EngineHost.FrameTime; } }
-        public static float unscaledTime { get { return s_UnscaledTime; } }
         public static float realtimeSinceStartup { get { return s_UnscaledTime; } }
-        public static float timeSinceLevelLoad { get { return s_Time; } }
         public static int frameCount { get { return s_FrameCount; } }
 
         public static float timeScale
@@ -85,8 +80,6 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> s_PendingDown = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> s_PendingUp = new HashSet<KeyCode>();
-        static readonly bool[] s_Mouse = new bool[3];
-        static readonly bool[] s_MouseDown = new bool[3];
 
         public static Vector3 mousePosition { get; set; }
         public static int touchCount { get { return s_Touches.Count; } }
@@ -95,8 +88,6 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) { return s_Held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
-        public static bool GetMouseButton(int button) { return s_Mouse[button]; }
-        public static bool GetMouseButtonDown(int button) { return s_MouseDown[button]; }
 
         // Host side: the touches of the coming frames (empty when the finger is lifted).
         public static void SetTouches(params Touch[] p_Touches)
@@ -108,11 +99,8 @@ namespace UnityEngine
         public static void PressKey(KeyCode p_Key) { s_PendingDown.Add(p_Key); }
         public static void ReleaseKey(KeyCode p_Key) { s_PendingUp.Add(p_Key); }
 
-        public static void SetMouseButton(int p_Button, bool p_Pressed)
-        {
-            if (p_Pressed && !s_Mouse[p_Button]) s_MouseDown[p_Button] = true;
-            s_Mouse[p_Button] = p_Pressed;
-        }
+        // The game reads no mouse button: the host's presses go nowhere.
+        public static void SetMouseButton(int p_Button, bool p_Pressed) { }
 
         internal static void BeginFrame()
         {
@@ -125,7 +113,6 @@ namespace UnityEngine
         internal static void EndFrame()
         {
             s_Down.Clear();
-            for (int i = 0; i < 3; i++) s_MouseDown[i] = false;
         }
 
         internal static void Reset()
@@ -135,7 +122,6 @@ namespace UnityEngine
             s_Held.Clear();
             s_PendingDown.Clear();
             s_PendingUp.Clear();
-            for (int i = 0; i < 3; i++) s_Mouse[i] = false;
             mousePosition = Vector3.zero;
         }
     }
@@ -161,8 +147,6 @@ namespace UnityEngine
         {
             get { return new Resolution[] { new Resolution { width = width, height = height, refreshRate = 60 } }; }
         }
-
-        public static Resolution currentResolution { get { return resolutions[0]; } }
 
         public static void SetResolution(int p_Width, int p_Height, bool p_FullScreen)
         {
@@ -208,12 +192,9 @@ namespace UnityEngine
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         // The editor sets these two: not playing, and the project's Assets folder.
         public static bool isPlaying { get; set; } = true;
-        public static bool isEditor { get { return false; } }
         public static int targetFrameRate { get; set; }
-        public static bool runInBackground { get; set; }
         public static string version { get { return "1.0.0"; } }
         public static string dataPath { get; set; } = AppContext.BaseDirectory.TrimEnd('/', '\\');
-        public static string persistentDataPath { get { return System.IO.Path.Combine(System.IO.Path.GetTempPath(), "GalaxyAttack"); } }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 
         public static SystemLanguage systemLanguage
@@ -256,9 +237,6 @@ namespace UnityEngine
                 }
             }
         }
-
-        public static string deviceModel { get { return "GalaxyAttack Player"; } }
-        public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
     }
 
     public static class QualitySettings
@@ -290,10 +268,7 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogFormat(string format, params object[] args) { Console.WriteLine(format, args); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
-        public static void LogErrorFormat(string format, params object[] args) { Console.WriteLine("Error: " + string.Format(format, args)); }
 
         // The exception and the first frames of the game's code it went through.
         public static void LogException(Exception exception)
@@ -308,7 +283,6 @@ namespace UnityEngine
         }
 
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -331,14 +305,5 @@ namespace UnityEngine
         public readonly string header;
 
         public HeaderAttribute(string header) { this.header = header; }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class RangeAttribute : PropertyAttribute
-    {
-        public readonly float min;
-        public readonly float max;
-
-        public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
     }
 }

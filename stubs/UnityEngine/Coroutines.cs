@@ -31,8 +31,6 @@ namespace UnityEngine
             return found;
         }
 
-        public static bool Has(MonoBehaviour target, string name) { return Find(target.GetType(), name) != null; }
-
         // Calls the method if the target has it; exceptions are logged, as Unity does, and the frame goes on.
         public static object Call(MonoBehaviour target, string name, object value)
         {

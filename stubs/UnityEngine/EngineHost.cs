@@ -99,10 +99,8 @@ namespace UnityEngine
 
             if (Time.timeScale > 0f)
             {
-                Time.s_InFixedStep = true;
                 Pass("FixedUpdate");
                 Physics.Step();
-                Time.s_InFixedStep = false;
                 Coroutines.Run(CoroutinePhase.FixedUpdate);
             }
 
@@ -203,8 +201,6 @@ namespace UnityEngine
                 if (mb != null && !mb.m_Destroyed && mb.gameObject.activeInHierarchy) Awaken(mb);
             }
         }
-
-        internal static List<Component> DeferredComponents { get { return s_Deferred; } }
 
         static void Awaken(MonoBehaviour mb)
         {
@@ -356,11 +352,6 @@ namespace UnityEngine
         internal static void AddInvoke(MonoBehaviour p_Target, string p_Method, float p_Time)
         {
             s_Invokes.Add(new InvokeEntry { m_Target = p_Target, m_Method = p_Method, m_Time = Time.time + p_Time });
-        }
-
-        internal static void CancelInvoke(MonoBehaviour p_Target, string p_Method)
-        {
-            s_Invokes.RemoveAll(e => ReferenceEquals(e.m_Target, p_Target) && (p_Method == null || e.m_Method == p_Method));
         }
 
         static void RunInvokes()

@@ -32,11 +32,6 @@ namespace UnityEngine
             EngineHost.Register(this);
         }
 
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
-
         public Transform transform { get { return m_Transform; } }
         public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return m_ActiveSelf; } }
@@ -50,8 +45,6 @@ namespace UnityEngine
                 return parent == null || parent.gameObject.activeInHierarchy;
             }
         }
-
-        public bool CompareTag(string p_Tag) { return tag == p_Tag; }
 
         public void SetActive(bool value)
         {
@@ -100,13 +93,6 @@ namespace UnityEngine
                 Resources.Deserialized(this);
                 return c;
             }
-            return null;
-        }
-
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in m_Components)
-                if (!c.m_Destroyed && c.GetType().Name == type) return c;
             return null;
         }
 
@@ -189,13 +175,6 @@ namespace UnityEngine
                 }
                 if (match && (!name.StartsWith("/") || t.parent == null)) return go;
             }
-            return null;
-        }
-
-        public static GameObject FindGameObjectWithTag(string p_Tag)
-        {
-            foreach (GameObject go in EngineHost.AllObjects())
-                if (go.activeInHierarchy && go.tag == p_Tag) return go;
             return null;
         }
     }

@@ -64,7 +64,6 @@ namespace UnityEngine.Purchasing
     public interface IStoreListener
     {
         void OnInitialized(IStoreController p_Controller, IExtensionProvider p_Extensions);
-        void OnInitializeFailed(InitializationFailureReason p_Reason);
         PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs p_Args);
         void OnPurchaseFailed(Product p_Product, PurchaseFailureReason p_Reason);
     }

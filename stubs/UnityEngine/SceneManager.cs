@@ -11,7 +11,6 @@ namespace UnityEngine
         public bool isDone { get { return m_Done; } }
         public float progress { get { return m_Progress; } }
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
 
         internal void Finish()
         {
@@ -34,7 +33,6 @@ namespace UnityEngine.SceneManagement
         internal string m_Name;
 
         public string name { get { return m_Name; } }
-        public bool isLoaded { get { return m_Name == EngineHost.ActiveScene; } }
     }
 
     public static class SceneManager

@@ -81,9 +81,7 @@ namespace UnityEngine
 
         public string url { get; private set; }
         public bool isDone { get { return m_Task.IsCompleted; } }
-        public float progress { get { return isDone ? 1f : 0f; } }
         public string error { get { return isDone ? m_Error : null; } }
-        public byte[] bytes { get { return m_Bytes; } }
         public string text { get { return isDone ? Encoding.UTF8.GetString(m_Bytes) : string.Empty; } }
         public Texture2D texture { get { return new Texture2D(2, 2); } }
 
