@@ -21,13 +21,6 @@ public class EventDelegate
         mMethodName = call.Method.Name;
     }
 
-    // The inspector's form: a component and the name of its method without parameters.
-    public EventDelegate(MonoBehaviour target, string methodName)
-    {
-        mTarget = target;
-        mMethodName = methodName;
-    }
-
     public MonoBehaviour target { get { return mTarget; } }
     public string methodName { get { return mMethodName; } }
 

@@ -1,10 +1,9 @@
-// Stand-in for NGUI's UIWidget: a drawn rectangle with color, alpha, depth and size.
+// Stand-in for NGUI's UIWidget: a drawn rectangle with color, alpha and size.
 using UnityEngine;
 
 public class UIWidget : UIRect
 {
     [SerializeField] Color m_Color = Color.white;
-    [SerializeField] int m_Depth;
     [SerializeField] int m_Width = 100;
     [SerializeField] int m_Height = 100;
 
@@ -18,24 +17,6 @@ public class UIWidget : UIRect
     {
         get { return m_Color.a; }
         set { m_Color.a = value; }
-    }
-
-    public int depth
-    {
-        get { return m_Depth; }
-        set { m_Depth = value; }
-    }
-
-    public int width
-    {
-        get { return m_Width; }
-        set { m_Width = value; }
-    }
-
-    public int height
-    {
-        get { return m_Height; }
-        set { m_Height = value; }
     }
 
     public Vector2 localSize
