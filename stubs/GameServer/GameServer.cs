@@ -94,14 +94,6 @@ namespace GalaxyAttack.Server
             m_Listener = null;
         }
 
-        public GameUser FindUser(int p_UserSN)
-        {
-            lock (m_Lock)
-            {
-                return Users.Values.FirstOrDefault(x => x.UserSN == p_UserSN);
-            }
-        }
-
         void Listen()
         {
             HttpListener listener = m_Listener;
