@@ -1,3 +1,4 @@
+// Part of the game-server stand-in: not the real server, only as deep as the client's jobs need (see GameServer.cs).
 // A player's state as the game server keeps it. Item fields carry the client's names (User_ShipData, User_HelperData,
 // ...), so that a list goes out as it is.
 using System;

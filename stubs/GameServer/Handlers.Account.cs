@@ -1,3 +1,4 @@
+// Part of the game-server stand-in: not the real server, only as deep as the client's jobs need (see GameServer.cs).
 // The game server's answers about the player: server state, login, name, the user data, energy, free trials.
 using System;
 using System.Linq;

@@ -1,3 +1,4 @@
+// Part of the game-server stand-in: not the real server, only as deep as the client's jobs need (see GameServer.cs).
 // The game server's answers about play: starting and ending a game, continues, ranks, hall of fame, missions and the
 // battle box.
 using System;

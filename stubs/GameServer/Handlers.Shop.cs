@@ -1,3 +1,4 @@
+// Part of the game-server stand-in: not the real server, only as deep as the client's jobs need (see GameServer.cs).
 // The game server's answers about the inventory: shop, boosters, energy, decks, upgrades, synthesis, in-app purchases,
 // coupons and Facebook rewards; and the rewards and payments they share.
 using System;
