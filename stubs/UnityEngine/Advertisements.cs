@@ -43,6 +43,7 @@ namespace UnityEngine.Advertisements
 
         public static void Show(string p_PlacementId, ShowOptions p_Options)
         {
+            Debug.Log("Advertisement.Show: " + p_PlacementId);
             if (p_Options != null && p_Options.resultCallback != null)
             {
                 p_Options.resultCallback(ShowResult.Finished);

@@ -1,6 +1,7 @@
 // Plain stand-in for Google Mobile Ads' interstitial ad: there is no ad service here; the ad loads at once and,
 // when shown, reports itself closed (watched) through OnAdClosed.
 using System;
+using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
@@ -26,6 +27,7 @@ namespace GoogleMobileAds.Api
 
         public void Show()
         {
+            Debug.Log("InterstitialAd.Show");
             m_Loaded = false;
             if (OnAdClosed != null)
             {

@@ -1,6 +1,7 @@
 // Plain stand-in for Google Mobile Ads' rewarded video: there is no ad service here; the video loads at once and, when shown,
 // reports it was watched to its end: OnAdRewarded, then OnAdClosed.
 using System;
+using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
@@ -50,6 +51,7 @@ namespace GoogleMobileAds.Api
 
         public void Show()
         {
+            Debug.Log("RewardBasedVideoAd.Show");
             m_Loaded = false;
             if (OnAdRewarded != null)
             {
