@@ -1,6 +1,6 @@
 namespace CYNOVIA.Join.Ingame
 {
-    // the ingame session room
+    // 인게임 세션 룸
     public static class SessionRoom
     {
     }

@@ -1,4 +1,4 @@
-// common type of the sample bullets
+// 샘플 총알들의 공통 타입
 public interface BulletObject
 {
 }
