@@ -99,7 +99,6 @@ namespace GalaxyAttack.Player
         {
             Vector2 from = new Vector2(p_X1, p_Y1), to = new Vector2(p_X2, p_Y2), last = from;
             UnityEngine.Input.mousePosition = from;
-            UnityEngine.Input.SetMouseButton(0, true);
             UnityEngine.Input.SetTouches(new Touch { fingerId = 0, position = from, phase = TouchPhase.Began, tapCount = 1 });
             EngineHost.Frame();
             for (int i = 1; i <= p_Frames; i++)
@@ -110,7 +109,6 @@ namespace GalaxyAttack.Player
                 last = p;
                 EngineHost.Frame();
             }
-            UnityEngine.Input.SetMouseButton(0, false);
             UnityEngine.Input.SetTouches(new Touch { fingerId = 0, position = to, phase = TouchPhase.Ended, tapCount = 1 });
             EngineHost.Frame();
             UnityEngine.Input.SetTouches();

@@ -99,9 +99,6 @@ namespace UnityEngine
         public static void PressKey(KeyCode p_Key) { s_PendingDown.Add(p_Key); }
         public static void ReleaseKey(KeyCode p_Key) { s_PendingUp.Add(p_Key); }
 
-        // The game reads no mouse button: the host's presses go nowhere.
-        public static void SetMouseButton(int p_Button, bool p_Pressed) { }
-
         internal static void BeginFrame()
         {
             foreach (KeyCode k in s_PendingDown) { s_Down.Add(k); s_Held.Add(k); }
