@@ -122,7 +122,8 @@ namespace GalaxyAttack.Player
             UnityEngine.Input.ReleaseKey(p_Key);
         }
 
-        // The renderer's part: one line per visible widget of the active objects: path, label text, sprite name.
+        // The renderer's part: one line per visible widget of the active objects: path, label text, sprite name; and each
+        // toggle, on or off.
         public static List<string> Screen()
         {
             List<string> lines = new List<string>();
@@ -144,6 +145,8 @@ namespace GalaxyAttack.Player
                 if (sprite != null && sprite.fillAmount < 1f) line.Append(" fill ").Append(sprite.fillAmount.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
                 p_Lines.Add(line.ToString());
             }
+            UIToggle toggle = p_Object.GetComponent<UIToggle>();
+            if (toggle != null && toggle.enabled) p_Lines.Add(PathOf(p_Object) + (toggle.value ? " (on)" : " (off)"));
             foreach (Transform child in p_Object.transform) Visit(child.gameObject, p_Lines);
         }
     }

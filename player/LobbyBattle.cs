@@ -81,6 +81,9 @@ namespace GalaxyAttack.Player
             setting.m_SfxToggleArr = Toggles(setting, "m_SfxToggleArr", 2, 11);
             setting.m_MusicToggleArr[0].value = false;
             setting.m_SfxToggleArr[0].value = false;
+            Button(setting, "m_CreaditsButton", setting.OnCreditsButtonClick);
+            Button(setting, "m_FaceBookButton", setting.OnFackBookButtonClick);
+            Button(setting, "m_CouponButton", setting.OnButtonOKClick);
             UIPopupSingleInputField input = Root("UIPopupSingleInputField").AddComponent<UIPopupSingleInputField>();
             input.m_UserNameInput = Child(input.gameObject, "m_UserNameInput").AddComponent<UIInput>();
             input.m_InputLabel = Child(input.m_UserNameInput.gameObject, "m_InputLabel").AddComponent<UILabel>();

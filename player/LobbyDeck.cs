@@ -116,6 +116,14 @@ namespace GalaxyAttack.Player
             p_Owner.GetType().GetField(p_Field).SetValue(p_Owner, p_Value);
         }
 
+        // A field button that the prefab wired to a handler of another name.
+        static void Button(Component p_Owner, string p_Field, EventDelegate.Callback p_Handler)
+        {
+            UIButton button = Child(p_Owner.gameObject, p_Field).AddComponent<UIButton>();
+            Set(p_Owner, p_Field, button);
+            EventDelegate.Add(button.onClick, p_Handler);
+        }
+
         // Synthesis: the fighter and wing tabs, the start button, the four slots (Normal to Legend), the lists of
         // machines at their top level, and the tuning button shown once all four are chosen.
         static UISynthesis BuildSynthesis()
@@ -144,7 +152,8 @@ namespace GalaxyAttack.Player
         {
             MachinePopup(Root("UIPopupMachineInfo").AddComponent<UIPopupMachineInfo>());
             MachinePopup(Root("UIPopupWingInfo").AddComponent<UIPopupWingInfo>());
-            Root("UIPopupHelperInfo").AddComponent<UIPopupHelperInfo>();
+            UIPopupHelperInfo helper = Root("UIPopupHelperInfo").AddComponent<UIPopupHelperInfo>();
+            Button(helper, "m_OKButton", helper.OnExitButton);
             Root("UIPopupLevelUp").AddComponent<UIPopupLevelUp>();
             UIPopupSynthesis synthesis = Root("UIPopupSynthesis").AddComponent<UIPopupSynthesis>();
             synthesis.m_SpriteMarchineArr = Components<UISprite>(synthesis, "m_SpriteMarchineArr", 4);

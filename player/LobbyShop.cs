@@ -29,6 +29,7 @@ namespace GalaxyAttack.Player
             };
             Tabs(shop.m_ShopGalaxyToggleArr, shop.m_ShopGalaxyScroll);
             Tabs(shop.m_ShopMoneyToggleArr, shop.m_ShopMoneyScroll);
+            Button(shop, "m_ShopGalaxyChangeButton", shop.OnNextItemChangeButtonClick);
             return shop;
         }
 

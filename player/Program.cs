@@ -13,6 +13,7 @@ namespace GalaxyAttack.Player
         {
             if (p_Args.Length == 2 && p_Args[0] == "--editor") { EditorTools.Run(p_Args[1]); return; }
             GamePlayer.Reset();
+            PlayerPrefs.KeepIn(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "GalaxyAttack", "PlayerPrefs.json"));
             GamePlayer.Start(p_Args.Length > 0 ? p_Args[0] : GamePlayer.FirstScene);
             string line;
             while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)
@@ -29,6 +30,7 @@ namespace GalaxyAttack.Player
                     Console.WriteLine("> can't run '" + line + "': " + e.Message);
                 }
             }
+            EngineHost.Quit();
         }
 
         static void Run(string p_Line)

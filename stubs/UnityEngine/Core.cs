@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Security.Cryptography;
 using System.Text;
+using Newtonsoft.Json.Linq;
 
 namespace UnityEngine
 {
@@ -241,24 +242,44 @@ namespace UnityEngine
         public static int vSyncCount { get; set; }
     }
 
-    // Kept in memory for the run.
+    // Kept on the device between runs, as Unity's player keeps them: in the file the host names, read then and written at
+    // each change; in memory only while no file is named.
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, object> s_Values = new Dictionary<string, object>();
+        static string s_File;
 
-        public static void SetInt(string key, int value) { s_Values[key] = value; }
-        public static void SetFloat(string key, float value) { s_Values[key] = value; }
-        public static void SetString(string key, string value) { s_Values[key] = value; }
+        // Host side: the file of this device's values.
+        public static void KeepIn(string p_File)
+        {
+            s_File = p_File;
+            s_Values.Clear();
+            if (!System.IO.File.Exists(p_File)) return;
+            foreach (KeyValuePair<string, JToken> pair in JObject.Parse(System.IO.File.ReadAllText(p_File)))
+            {
+                JToken v = pair.Value;
+                s_Values[pair.Key] = v.Type == JTokenType.Integer ? (int)v : v.Type == JTokenType.Float ? (float)v : (object)(string)v;
+            }
+        }
+
+        static void Write()
+        {
+            if (s_File == null) return;
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(s_File)));
+            System.IO.File.WriteAllText(s_File, JObject.FromObject(s_Values).ToString());
+        }
+
+        public static void SetInt(string key, int value) { s_Values[key] = value; Write(); }
+        public static void SetFloat(string key, float value) { s_Values[key] = value; Write(); }
+        public static void SetString(string key, string value) { s_Values[key] = value; Write(); }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { object v; return s_Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
         public static float GetFloat(string key) { return GetFloat(key, 0f); }
         public static float GetFloat(string key, float defaultValue) { object v; return s_Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
         public static string GetString(string key) { return GetString(key, string.Empty); }
         public static string GetString(string key, string defaultValue) { object v; return s_Values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
-        public static bool HasKey(string key) { return s_Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { s_Values.Remove(key); }
-        public static void DeleteAll() { s_Values.Clear(); }
-        public static void Save() { }
+        public static void DeleteKey(string key) { s_Values.Remove(key); Write(); }
+        public static void DeleteAll() { s_Values.Clear(); Write(); }
     }
 
     // The log is how a run shows what the game did: everything goes to standard output.

@@ -45,7 +45,8 @@ namespace UnityEngine
 
         public static void RegisterScene(string p_Name, Action p_Builder) { s_Scenes[p_Name] = p_Builder; }
 
-        // A fresh engine: every object gone without messages, time, input, PlayerPrefs, resources and scenes cleared.
+        // A fresh engine: every object gone without messages, time, input, resources and scenes cleared; PlayerPrefs stay, as
+        // the device keeps them.
         public static void Reset()
         {
             foreach (GameObject go in s_Objects)
@@ -73,7 +74,6 @@ namespace UnityEngine
             Time.Reset();
             Input.Reset();
             Screen.Reset();
-            PlayerPrefs.DeleteAll();
             Resources.Clear();
             Social.Reset();
             Advertisements.Advertisement.Reset();
@@ -145,6 +145,13 @@ namespace UnityEngine
                 Messages.Send(mb, "OnApplicationPause", p_Paused);
                 Messages.Send(mb, "OnApplicationFocus", !p_Paused);
             }
+        }
+
+        // The end of the run, as Unity's player quits: OnApplicationQuit, then every object destroyed with its messages.
+        public static void Quit()
+        {
+            Pass("OnApplicationQuit");
+            foreach (GameObject root in RootObjects().ToArray()) DestroyNow(root);
         }
 
         static void Pass(string p_Message)

@@ -18,6 +18,7 @@ namespace GalaxyAttack.Tests
         {
             Server.Start();
             Environment.SetEnvironmentVariable("GALAXY_SERVER_URL", Server.UrlHead);
+            PlayerPrefs.DeleteAll();
             GamePlayer.Reset();
         }
 

@@ -136,8 +136,37 @@ namespace GalaxyAttack.Tests
                 Assert.Equal("http://studio.example/info/private_info/galaxybug", EngineHost.OpenedURL);
                 Click("UIPopupSetting/m_TeamsOfServiceButton");
                 Assert.Equal("http://studio.example/info/access_terms/galaxybug", EngineHost.OpenedURL);
-                Click("UIPopupSetting/OnCreditsButtonClick");
+                Click("UIPopupSetting/m_CreaditsButton");
                 Assert.True(Shown("UIPopupCredits"));
+            }
+        }
+
+        // What the game stores stays on the device: music switched off and the battle deck chosen are what the next run
+        // applies, the volume from the logo on (a run begins at full volume), and the popup and the deck show them.
+        [Fact]
+        public void StoredSettingsAreAppliedAtTheNextStart()
+        {
+            using (GameSession game = new GameSession())
+            {
+                game.StartInLobby();
+                Click("UIBattle/m_SettingButton");
+                Click("UIPopupSetting/m_MusicToggleArr0");
+                Click("UIMainMenu/ToggleDeck");
+                Click("UIDeck/m_BattleDeckToggleArr1");
+                EngineHost.Quit();
+
+                SoundManager.MusicVolume = 1f;
+                GamePlayer.Reset();
+                game.StartGame();
+                GamePlayer.Frames(30);
+                Assert.Equal("LogoScene", EngineHost.ActiveScene);
+                Assert.Equal(0f, SoundManager.MusicVolume);
+                Assert.True(GamePlayer.Until("LobbyScene", 2000) >= 0);
+                GamePlayer.Frames(10);
+                Click("UIBattle/m_SettingButton");
+                Assert.Equal(0f, SoundManager.MusicVolume);
+                Assert.True(GamePlayer.Find("UIPopupSetting/m_MusicToggleArr0").GetComponent<UIToggle>().value);
+                Assert.Equal(UIDeck.UIBattleDeckType.Deck_02, NormalSingleton<UIDeck>.instance.m_BattleDeckType);
             }
         }
 
@@ -149,7 +178,7 @@ namespace GalaxyAttack.Tests
                 game.StartInLobby();
                 Click("UIBattle/m_SettingButton");
                 GamePlayer.Input("UIPopupSetting/m_CouponInput", "GALAXY2020");
-                Click("UIPopupSetting/OnButtonOKClick");
+                Click("UIPopupSetting/m_CouponButton");
 
                 Assert.Equal("You got 1000 gold!", Label("UIPopupMoneyInfo/m_Label_Message"));
                 Assert.Equal("60", Label("UIResources/m_RubyLabel"));
@@ -171,7 +200,7 @@ namespace GalaxyAttack.Tests
                 Me(game).UsedCoupons.Add("GALAXY2020");
                 Click("UIBattle/m_SettingButton");
                 GamePlayer.Input("UIPopupSetting/m_CouponInput", p_Code);
-                Click("UIPopupSetting/OnButtonOKClick");
+                Click("UIPopupSetting/m_CouponButton");
 
                 Assert.Equal(Text(p_TextKey), Label("UIPopupInfo/m_ContentLabel"));
                 Assert.Equal(3000, Me(game).Gold);

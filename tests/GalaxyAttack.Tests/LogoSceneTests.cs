@@ -10,6 +10,7 @@ namespace GalaxyAttack.Tests
         [Fact]
         public void LogoShowsThenHandsOverToLoginWithStoredSoundSettings()
         {
+            PlayerPrefs.DeleteAll();
             GamePlayer.Reset();
             PlayerPrefs.SetInt("Music", 1);
             PlayerPrefs.SetInt("Sfx", 0);

@@ -50,7 +50,7 @@ namespace GalaxyAttack.Tests
                     Assert.True(GameSession.Shown("UIMainMenu/m_BadgeObjectArr0"));
                     Click("UIMainMenu/ToggleShop");
                 }
-                else Click("UIMainMenu/ToggleShop", "UIShop/OnNextItemChangeButtonClick", "UIPopupInfo/OnButtonPriceClick");
+                else Click("UIMainMenu/ToggleShop", "UIShop/m_ShopGalaxyChangeButton", "UIPopupInfo/OnButtonPriceClick");
 
                 Assert.Equal("Delta", GameSession.Label(FirstOffer));
                 Assert.Equal("03:00:00", GameSession.Label("UIShop/m_ShopGalaxyChangeTimeLabel"));
