@@ -107,9 +107,11 @@ namespace GalaxyAttack.Player
         static void WriteEnum()
         {
             string[] names = Directory.GetFiles(PatternXml, "*.xml").Select(Path.GetFileNameWithoutExtension).OrderBy(n => n).ToArray();
+            string file = Path.Combine(Application.dataPath, "Scripts/Excel/PatternName.cs");
+            bool existed = File.Exists(file);
             new EnumEditor().CreateEnumFile(names.ToDictionary(n => n, n => Array.IndexOf(names, n) + 1), "PatternName.cs", "public enum PatternName");
-            Console.WriteLine("> EnumEditor wrote Assets/Scripts/Excel/PatternName.cs:");
-            Console.WriteLine(File.ReadAllText(Path.Combine(Application.dataPath, "Scripts/Excel/PatternName.cs")));
+            Console.WriteLine(existed ? "> EnumEditor kept the Assets/Scripts/Excel/PatternName.cs that was there:" : "> EnumEditor wrote Assets/Scripts/Excel/PatternName.cs:");
+            Console.WriteLine(File.ReadAllText(file));
         }
 
         static GameObject Part(GameObject p_Parent, string p_Name, Vector2 p_Position)

@@ -11,6 +11,7 @@ namespace GalaxyAttack.Player
     public static class GamePlayer
     {
         public const string FirstScene = "LogoScene";
+        public const string TestScene = "IngameTestScene";
 
         // A fresh engine with the game's scenes registered; the game's own caches of the last run's objects cleared.
         public static void Reset()
@@ -30,6 +31,19 @@ namespace GalaxyAttack.Player
         {
             SceneManager.LoadScene(p_Scene);
             EngineHost.Frame();
+        }
+
+        // The test scene comes after the game's own start: the logo, then the login that loads the game data; once the
+        // lobby is reached, the test scene. The frames the login took, or -1 when it didn't reach the lobby.
+        public static int StartTestScene()
+        {
+            Start(FirstScene);
+            int frames = Until("LobbyScene", 1500);
+            if (frames < 0) return -1;
+            Frames(10);
+            SceneManager.LoadScene(TestScene);
+            EngineHost.Frame();
+            return frames;
         }
 
         public static void Frames(int p_Count)

@@ -1,7 +1,8 @@
 // Starts the game at the scene named on the command line (LogoScene when none is), reads the user's commands, one a
 // line, and runs the game: frames N | until SCENE [N] | click PATH | input PATH TEXT | touch X Y |
 // drag X1 Y1 X2 Y2 N | key NAME | screen | quit. End of input quits.
-// `--editor FOLDER` runs the editor's data tools on that folder instead.
+// IngameTestScene comes after the game's own login. `--editor FOLDER` runs the editor's data tools on that folder
+// instead.
 using System;
 using UnityEngine;
 
@@ -14,7 +15,14 @@ namespace GalaxyAttack.Player
             if (p_Args.Length == 2 && p_Args[0] == "--editor") { EditorTools.Run(p_Args[1]); return; }
             GamePlayer.Reset();
             PlayerPrefs.KeepIn(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "GalaxyAttack", "PlayerPrefs.json"));
-            GamePlayer.Start(p_Args.Length > 0 ? p_Args[0] : GamePlayer.FirstScene);
+            string scene = p_Args.Length > 0 ? p_Args[0] : GamePlayer.FirstScene;
+            if (scene != GamePlayer.TestScene) GamePlayer.Start(scene);
+            else
+            {
+                int login = GamePlayer.StartTestScene();
+                Console.WriteLine(login >= 0 ? "> LoginScene logged in, LobbyScene after " + login + " frames, then " + EngineHost.ActiveScene : "> LoginScene did not log in, scene " + EngineHost.ActiveScene);
+                if (login < 0) Run("screen");
+            }
             string line;
             while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)
             {

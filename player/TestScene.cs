@@ -2,11 +2,8 @@
 // MessageTest, IngameUITest, CharacterTest and IngameLocalTestSetting. Keys 1-8 choose a sample bullet, Space fires it
 // from BulletTest (at 0, -6, upward; the target stands at 1, 2), key 1 also sends MessageTest's message. The samples
 // draw nothing the screen lists: the log shows the bullets on screen and where they are, four times a second.
-using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Net.Http;
 using UnityEngine;
 
 namespace GalaxyAttack.Player
@@ -52,31 +49,10 @@ namespace GalaxyAttack.Player
         }
     }
 
-    // The host's part of the test scene: the game data IngameLocalTestSetting lists, and the renderer's part for the
-    // sample bullets: four times a second, those on screen (the 9 × 16 play area) and their places.
+    // The renderer's part for the sample bullets: four times a second, those on screen (the 9 × 16 play area) and their
+    // places.
     public class IngameTestHost : MonoBehaviour
     {
-        // The game's tables, as the login downloads them from the game server the player is pointed at, as this
-        // machine's guest.
-        void Awake()
-        {
-            string head = Environment.GetEnvironmentVariable("GALAXY_SERVER_URL");
-            if (head == null || TableLoadManager.instance.get_table<table_Ship>() != null) return;
-            using (HttpClient client = new HttpClient())
-            {
-                FormUrlEncodedContent form = new FormUrlEncodedContent(new Dictionary<string, string> { { "UserID", SystemInfo.deviceUniqueIdentifier } });
-                LoginData login = JsonUtility.FromJson<LoginResultPacket>(client.PostAsync(head + "user/login", form).Result.Content.ReadAsStringAsync().Result).data;
-                string data = client.GetStringAsync(head + "gameinfo/gamedata/" + login.UserSN + "/" + login.UserAuthCode).Result;
-                data_manager.instance.user_info.m_GameData = JsonUtility.FromJson<GameDataResultPacket>(data);
-            }
-            TableLoadManager.instance.TableLoading<table_Ship>();
-            TableLoadManager.instance.TableLoading<table_Helper>();
-            TableLoadManager.instance.TableLoading<table_Wing>();
-            TableLoadManager.instance.TableLoading<table_Shield>();
-            TableLoadManager.instance.TableLoading<table_Bomb>();
-            TextLocalizeManager.instance.SetTextLocalLoad();
-        }
-
         void LateUpdate()
         {
             if (Time.frameCount % 15 != 0) return;

@@ -118,7 +118,7 @@ namespace GalaxyAttack.Tests
         // The test scene as the player starts it; a bullet type chosen and fired.
         static void Fire(KeyCode p_Type)
         {
-            if (EngineHost.ActiveScene != "IngameTestScene") GamePlayer.Start("IngameTestScene");
+            if (EngineHost.ActiveScene != GamePlayer.TestScene) Assert.True(GamePlayer.StartTestScene() >= 0, "the login did not reach the lobby");
             GamePlayer.Key(p_Type);
             GamePlayer.Key(KeyCode.Space);
         }
