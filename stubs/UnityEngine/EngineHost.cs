@@ -45,8 +45,8 @@ namespace UnityEngine
 
         public static void RegisterScene(string p_Name, Action p_Builder) { s_Scenes[p_Name] = p_Builder; }
 
-        // A fresh engine: every object gone without messages, time, input, resources and scenes cleared; PlayerPrefs stay, as
-        // the device keeps them.
+        // A fresh engine: every object gone without messages, time, input, resources and scenes cleared; PlayerPrefs
+        // stay, as the device keeps them.
         public static void Reset()
         {
             foreach (GameObject go in s_Objects)
