@@ -14,7 +14,7 @@ namespace GalaxyAttack.Player
         {
             if (p_Args.Length == 2 && p_Args[0] == "--editor") { EditorTools.Run(p_Args[1]); return; }
             GamePlayer.Reset();
-            PlayerPrefs.KeepIn(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "GalaxyAttack", "PlayerPrefs.json"));
+            PlayerPrefs.KeepIn(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create), "GalaxyAttack", "PlayerPrefs.json"));
             string scene = p_Args.Length > 0 ? p_Args[0] : GamePlayer.FirstScene;
             if (scene != GamePlayer.TestScene) GamePlayer.Start(scene);
             else

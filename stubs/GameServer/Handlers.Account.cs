@@ -69,17 +69,33 @@ namespace GalaxyAttack.Server
         }
 
         // A new piece in the player's inventory: a machine at level 1, a helper, or a stack of shields, bombs or nitros.
+        // A machine or helper held as a free trial becomes the player's own instead, as shop/buyfreeitem makes it: the
+        // client keeps one entry for each piece.
         IDeckItem AddItem(GameUser p_User, int p_ItemType, int p_Index, int p_Count)
         {
             if (p_User.Machines(p_ItemType) != null)
             {
-                UserMachine machine = new UserMachine { ListSN = p_User.NextListSN(), Index = p_Index, Count = p_Count };
+                UserMachine machine = p_User.Machines(p_ItemType).FirstOrDefault(x => x.Index == p_Index && x.FreeType != 0);
+                if (machine != null)
+                {
+                    machine.FreeType = machine.PlayCount = 0;
+                    machine.ExpireTime = string.Empty;
+                    return machine;
+                }
+                machine = new UserMachine { ListSN = p_User.NextListSN(), Index = p_Index, Count = p_Count };
                 p_User.Machines(p_ItemType).Add(machine);
                 return machine;
             }
             if (p_ItemType == ItemType.HELPER)
             {
-                UserHelper helper = new UserHelper { ListSN = p_User.NextListSN(), Index = p_Index };
+                UserHelper helper = p_User.Helpers.FirstOrDefault(x => x.Index == p_Index && x.FreeType != 0);
+                if (helper != null)
+                {
+                    helper.FreeType = 0;
+                    helper.ExpireTime = string.Empty;
+                    return helper;
+                }
+                helper = new UserHelper { ListSN = p_User.NextListSN(), Index = p_Index };
                 p_User.Helpers.Add(helper);
                 return helper;
             }

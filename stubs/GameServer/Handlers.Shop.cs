@@ -276,7 +276,7 @@ namespace GalaxyAttack.Server
             UserMachine machine = user.Machines(type).FirstOrDefault(x => x.ListSN == listSN);
             if (machine == null) throw new GameError(BAD_REQUEST, "no machine");
             JObject info = NeedRow(MachineTable(type), machine.Index);
-            if ((int)info["Class"] != (int)chip["Class"] || machine.Level >= (int)info["MaxLevel"] || machine.FreeType != 0) throw new GameError(UNABLE_BUY, "chip cannot upgrade it");
+            if ((int)info["Class"] != (int)chip["Class"] || machine.Level >= (int)info["MaxLevel"]) throw new GameError(UNABLE_BUY, "chip cannot upgrade it");
             JObject priceInfo = Pay(user, (int)entry["BuyType"], (int)entry["Price"]);
             machine.Level++;
             return new JObject { ["data"] = new JObject { ["ItemType"] = type, ["UpgradeInfo"] = LevelInfo(machine), ["PriceInfo"] = priceInfo } };

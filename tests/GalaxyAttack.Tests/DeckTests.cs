@@ -172,6 +172,23 @@ namespace GalaxyAttack.Tests
             }
         }
 
+        // A new pilot's only Unique fighter is the free trial's: the Unique chip raises it.
+        [Fact]
+        public void AChipRaisesAFreeTrialFighter()
+        {
+            using (GameSession game = new GameSession())
+            {
+                game.StartInLobby("Pilot", true);
+                Click("UIMainMenu/ToggleShop");
+                Click("UIShop/m_ShopMoneyToggleArr4");
+                Click("UIShopChipScroll/Chip_Item_2/m_BuyButton");
+                Click("TicketPopupItem_0/OnSelectButonClick");
+
+                Assert.Equal("2", GameSession.Label("UIPopupLevelUp/m_LabelLv"));
+                Assert.Equal(2, game.User.Ships.Single(x => x.Index == 10003).Level);
+            }
+        }
+
         // A chip for a class of fighter or wing the player has none of to raise.
         [Theory]
         [InlineData("Chip_Item_1", "Contents_Chip_NotFighter")]

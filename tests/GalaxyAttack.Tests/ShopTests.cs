@@ -88,6 +88,21 @@ namespace GalaxyAttack.Tests
             }
         }
 
+        // A helper held as a free trial, bought in the shop, stays one piece, now the pilot's own.
+        [Fact]
+        public void AHelperHeldAsAFreeTrialIsBoughtAsOnePiece()
+        {
+            using (GameSession game = Lobby(true))
+            {
+                Click("UIPopupMoneyInfo/OnOKButtonClick", "UIMainMenu/ToggleShop", "UIShop/m_ShopGalaxyToggleArr2",
+                    "UIShopHelperScroll/Galaxy_HelperItem_2/m_ItemBuyButton", Buy);
+
+                Assert.Equal("20", GameSession.Label(Ruby));
+                Assert.Single(DontDestroySingleton<data_manager>.instance.user_info.m_UserData.data.UserHelperList, x => x.Index == 50003);
+                Assert.Equal(0, game.User.Helpers.Single(x => x.Index == 50003).FreeType);
+            }
+        }
+
         [Fact]
         public void BuysABoosterAndPlanetEnergy()
         {
