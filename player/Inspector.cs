@@ -48,7 +48,7 @@ namespace GalaxyAttack.Player
                     Transform child = p_Component.transform.Find(handler.Name);
                     GameObject button = child != null ? child.gameObject : new GameObject(handler.Name);
                     button.transform.SetParent(p_Component.transform, false);
-                    targets = new object[] { button.GetComponent<UIButton>() ?? button.AddComponent<UIButton>() };
+                    targets = new object[] { button.GetComponent<UIButton>() != null ? button.GetComponent<UIButton>() : button.AddComponent<UIButton>() };
                 }
                 foreach (object target in targets.Where(t => t != null)) EventDelegate.Add(Control(target.GetType())(target), callback);
             }
