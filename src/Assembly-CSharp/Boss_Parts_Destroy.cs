@@ -29,6 +29,8 @@ public class Boss_Parts_Destroy : Boss_Parts_Group {
 
 	protected override void PartsDeath () {
 
+		base.PartsDeath ();
+
 		m_IsDeath = true;
 
 

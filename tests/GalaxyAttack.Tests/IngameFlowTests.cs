@@ -318,7 +318,7 @@ namespace GalaxyAttack.Tests
                 Assert.Equal(partHp - 100, boss.m_Boss_Parts[0].m_HP);
 
                 foreach (Boss_Parts part in boss.m_Boss_Parts) Damage(part, part.m_HP);
-                Assert.All(boss.m_Boss_Parts, p => Assert.True(p.IsDeath && p.GetComponentInChildren<BossTarget>().m_IsTargetDestroy));
+                Assert.All(boss.m_Boss_Parts, p => Assert.True(p.IsDeath && p.GetComponentInChildren<BossTarget>().m_IsTargetDestroy && !p.PartsCollider.enabled));
                 Assert.Equal(Boss.BossDamegeState.MAINBODY, boss.DamegeState);
                 Assert.Equal((float)hp / all, GamePlayer.Find("m_BossGaugeObject/m_BossGaugeBar").GetComponent<UISprite>().fillAmount, 3);
 
