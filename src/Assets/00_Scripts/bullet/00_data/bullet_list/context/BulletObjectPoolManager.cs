@@ -41,7 +41,7 @@ public class BulletObjectPoolManager : object_pool_manager<BulletObjectPoolManag
 	public void add_pool_object_Manual(string p_Name, object_pool_data p_data)
 	{
 		CGameObjectPool<UbhBullet> gameObject_object_pool = new CGameObjectPool<UbhBullet>();
-
+		gameObject_object_pool.set_resource_path(p_Name);
 		gameObject_object_pool.set_func(delegate ()
 		{
 			UbhBullet obj = null;
