@@ -331,6 +331,9 @@ public class IOSGameCenterManager :DontDestroySingleton<IOSGameCenterManager>
             }
             m_achiveValue += (double)p_StepValue / getAchievementData(id).m_Maxsteps * 100;
 
+            if (achievement != null)
+                achievement.percentCompleted = m_achiveValue;
+
             Social.Active.ReportProgress(id, m_achiveValue, null);
         }
     }
@@ -417,6 +420,7 @@ public class IOSGameCenterManager :DontDestroySingleton<IOSGameCenterManager>
 
         m_Action = (IAchievement[] achievements) =>
         {
+            onAchievementsLoadComplete(achievements);
             SetAcionAchieveMentsIOS(p_IsPlanet);
         };
         if (!GetLoadAchievementsDataAction(m_Action))
