@@ -11,6 +11,13 @@ namespace GoogleMobileAds.Api
 
         public event EventHandler<EventArgs> OnAdClosed;
 
+        // A load never fails here, so no handler is kept.
+        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad
+        {
+            add { }
+            remove { }
+        }
+
         public InterstitialAd(string p_AdUnitId)
         {
         }

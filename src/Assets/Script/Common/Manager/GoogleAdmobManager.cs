@@ -79,6 +79,7 @@ public class GoogleAdmobManager : DontDestroySingleton<GoogleAdmobManager>
         m_InterstitialAd = new InterstitialAd(interstitialId);
 
         m_InterstitialAd.OnAdClosed += new System.EventHandler<System.EventArgs>(OnInterstitialAdClosed);
+        m_InterstitialAd.OnAdFailedToLoad += OnInterstitialAdLoadFailed;
 
         // Create an empty ad request.
         m_Request = createAdRequest();
