@@ -44,9 +44,9 @@ public class Formation : MonoBehaviour
         {
             p_WriteXml.WriteStartDocument();
 
-            p_WriteXml.WriteStartElement("" + gameObject.name);
+            p_WriteXml.WriteStartElement("" + XmlConvert.EncodeLocalName(gameObject.name));
             p_WriteXml.WriteStartElement("Formation_Data");
-            p_WriteXml.WriteStartElement("" + gameObject.name);
+            p_WriteXml.WriteStartElement("" + XmlConvert.EncodeLocalName(gameObject.name));
 
             for (int i = 0; i < m_FormationList.Count; i++)
             {

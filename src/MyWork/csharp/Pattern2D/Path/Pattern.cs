@@ -124,7 +124,7 @@ public class Pattern : SplinePath<Pattern>
 
 			//MonsterPatternPoint 시작.
 			// <MonsterPatternPoint>
-			l_XMLWriteData.WriteStartElement(m_GO.name);
+			l_XMLWriteData.WriteStartElement(XmlConvert.EncodeLocalName(m_GO.name));
 
 			//MonsterPatternPoint의 waypoint 생성.
 			// <Waypoint>
@@ -132,7 +132,7 @@ public class Pattern : SplinePath<Pattern>
 
 			for (int l_Index = 1; l_Index <= lineCount; l_Index++)
 			{
-				l_XMLWriteData.WriteStartElement(m_GO.name);
+				l_XMLWriteData.WriteStartElement(XmlConvert.EncodeLocalName(m_GO.name));
 
 				PatternPoint[] l_TempArr = GetPointLineArr();
                 
