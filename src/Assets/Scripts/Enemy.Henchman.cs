@@ -132,7 +132,7 @@ public class HenchMan : Enemy
 		m_Trans.position += v_vec.normalized * m_MoveSpeed * Time.deltaTime;
 
 		v_vecRelative = m_RotObj.InverseTransformPoint(m_PatternData[m_CurrntIndex].m_Position);
-		v_LineDirecion = m_RotObj.InverseTransformDirection(m_PatternData[m_CurrntIndex + 1].m_Position);
+		v_LineDirecion = m_RotObj.InverseTransformPoint(m_PatternData[m_CurrntIndex + 1].m_Position);
 		MoveAni(v_LineDirecion);
 
 		if (v_vecRelative.y < 0)
@@ -179,7 +179,7 @@ public class HenchMan : Enemy
 		m_Trans.position += v_Vel.normalized * m_MoveSpeed * Time.deltaTime;
 
 		v_vecRelative = m_Trans.InverseTransformPoint(FormationTrans.position);
-		v_LineDirecion = m_Trans.InverseTransformDirection(FormationTrans.position);
+		v_LineDirecion = m_Trans.InverseTransformPoint(FormationTrans.position);
 		MoveAni(v_LineDirecion);
 
 		if (v_Vel.sqrMagnitude <= 0.0f || v_vecRelative.y < 0)
