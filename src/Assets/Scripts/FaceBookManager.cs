@@ -342,6 +342,10 @@ public class FaceBookManager : DontDestroySingleton<FaceBookManager>
             {
                 CYNOVIA.Common.Utils.DontDestroySingleton<MessageManager>.instance.SendMsg(e_message_manager.e_message_game_facebook_action_reward, new FacebookActionRequestPacket(102, v_StrBuilder.ToString()));
             }
+            else
+            {
+                DontDestroySingleton<MessageManager>.instance.SendMsg(e_message_manager.e_message_inside_game_loadindicator_notuse);
+            }
         }
     }
 
