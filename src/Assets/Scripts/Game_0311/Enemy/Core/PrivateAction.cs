@@ -156,7 +156,7 @@ public class CircleMove : PrivateMove
             m_Timer += Time.deltaTime;
 
             Vector3 worldAngle = m_Enemy.m_RotObj.rotation.eulerAngles;
-            worldAngle.z += m_RotateSpeed;
+            worldAngle.z += m_RotateSpeed * Mathf.Rad2Deg * Time.deltaTime;
             m_Enemy.m_RotObj.rotation = Quaternion.Euler(worldAngle);
             m_Enemy.m_Trans.position += m_Enemy.m_RotObj.up * m_Enemy.m_MoveSpeed * Time.deltaTime;
             
@@ -360,7 +360,7 @@ public class TargetPosMove : TargetMove
 
             m_Enemy.m_Trans.position += _nV3 * m_Enemy.m_MoveSpeed * Time.deltaTime;
 
-            float v_Angle = Vector3.Dot(m_Enemy.m_Trans.position, m_TargetPos);
+            float v_Angle = Vector3.Dot(m_TargetPos - m_Enemy.m_Trans.position, _distV3);
 
             if (_distV3.sqrMagnitude <= m_MoveData.m_TargetDis * m_MoveData.m_TargetDis || v_Angle < 0)
             {
