@@ -52,6 +52,7 @@ public class WebServerManager : DontDestroySingleton<WebServerManager> {
 					if (onFailure != null)
 					{	
 						onFailure(_www.error);
+						yield break;
 					}
 
 					throw new Exception(webURL + " ConnectWebData Error : " + _www.error);
