@@ -10,7 +10,7 @@ public static class RandomRange
 		}
 		if (ranges.Length == 1)
 		{
-			return UnityEngine.Random.Range((ranges[0]).Max, (ranges[0]).Min);
+			return UnityEngine.Random.Range((ranges[0]).Min, (ranges[0]).Max);
 		}
 		float num = 0f;
 		for (int i = 0; i < ranges.Length; i++)
@@ -25,10 +25,10 @@ public static class RandomRange
 			num2 += (ranges[i]).Weight / num;
 			if (num2 >= value)
 			{
-				return UnityEngine.Random.Range((ranges[i]).Max, (ranges[i]).Min);
+				return UnityEngine.Random.Range((ranges[i]).Min, (ranges[i]).Max);
 			}
 		}
-		return UnityEngine.Random.Range((ranges[num3]).Max, (ranges[num3]).Min);
+		return UnityEngine.Random.Range((ranges[num3]).Min, (ranges[num3]).Max);
 	}
 	public static float Range(params FloatRange[] ranges)
 	{
