@@ -264,6 +264,7 @@ public class InGameManager : NormalSingleton<InGameManager>
                 m_StrBuil.Append(m_Bullet_Type_Info.BulletName);
                 m_StrBuil.Append("_Way");
                 m_playerPoolData.SetPoolData(m_StrBuil.ToString(), 50);
+                m_BulletObjectPoolManager.set_objectpooldata(m_playerPoolData);
             }
             if (!m_Bullet_Type_Info.Bullet02Name.Equals("0"))
             {
