@@ -107,7 +107,8 @@ namespace CYNOVIA.Common.Utils
 			{
 				if ( TSingleton<PostMessageQueue>.Instance.m_queue_message_object.Count > 0 )
 				{
-					IEnumerator iter = TSingleton<PostMessageQueue>.Instance.m_queue_message_object.GetEnumerator();
+					object[] items = TSingleton<PostMessageQueue>.Instance.m_queue_message_object.ToArray();
+					IEnumerator iter = items.GetEnumerator();
 					message_object obj = null;
 					while ( iter.MoveNext() )
 					{
@@ -119,7 +120,10 @@ namespace CYNOVIA.Common.Utils
 						}
 					}
 					
-					TSingleton<PostMessageQueue>.Instance.m_queue_message_object.Clear();
+					for ( int i = 0; i < items.Length; ++i )
+					{
+						TSingleton<PostMessageQueue>.Instance.m_queue_message_object.Dequeue();
+					}
 				}
 			}
 		}
