@@ -166,7 +166,10 @@ namespace EVRARO.RL
                 yield return Yielders.EndOfFrame;
             }
 
-            on_load_finish();
+            if (current_state != e_loader_state._e_loading_error)
+            {
+                on_load_finish();
+            }
             current_index = 0;
         }
     }
