@@ -329,6 +329,24 @@ namespace GalaxyAttack.Tests
             }
         }
 
+        // A second freeze while one lasts holds the enemies its whole time again.
+        [Fact]
+        public void ASecondFreezeLastsItsWholeTime()
+        {
+            using (GameSession game = new GameSession())
+            {
+                StartStory(game);
+                Assert.True(PlayUntil(() => OnScreen().Length >= 2, 600, null));
+                Stages.AllEnemyFreeze(2f);
+                GamePlayer.Frames(60);
+                Stages.AllEnemyFreeze(2f);
+                GamePlayer.Frames(90);
+                Assert.True(Stages.m_IsFreeze);
+                GamePlayer.Frames(40);
+                Assert.False(Stages.m_IsFreeze);
+            }
+        }
+
         // A hit costs a life and the next ship comes; the last one ends the game, whose result the server keeps.
         [Fact]
         public void HitsCostLivesAndTheLastEndsTheGameWithItsResult()

@@ -1012,6 +1012,7 @@ public class StageManager : NormalSingleton<StageManager>
         if (m_AllEnemyFreezeRoutine != null)
         {
             StopCoroutine(m_AllEnemyFreezeRoutine);
+            m_Timer = 0;
         }
         EnemyBulletAllClear();
 
