@@ -61,9 +61,9 @@ public class InGameItemManager : NormalSingleton<InGameItemManager>
 
         List<int> tempList = new List<int>();
 
-        int forCount = Mathf.RoundToInt((float)tempInfo.ItemDrop / 100.0f * 10.0f);
+        int forCount = tempInfo.ItemDrop;
 
-        for (int i = 0; i < tempInfo.ItemDrop; i++)
+        for (int i = 0; i < 100; i++)
         {
             int v_Value = 0;
             if (i < forCount)

@@ -198,8 +198,9 @@ namespace GalaxyAttack.Tests
                 GamePlayer.Drag(360, 200, 360, 1000, 10);
                 Assert.Equal("1", Ui("m_BombCountLabel"));
 
-                // The last bomb; then the button finds none left and nothing happens.
+                // The last bomb, once the ship is in play; then the button finds none left and nothing happens.
                 GamePlayer.Frames(200);
+                Assert.True(PlayUntil(() => Game.MainShip != null, 600, null));
                 Assert.True(GamePlayer.Click("UiIngameController/m_BombButton"));
                 GamePlayer.Frames(200);
                 int bombs = Object.FindObjectsOfType<Bomb>().Length;
@@ -278,12 +279,12 @@ namespace GalaxyAttack.Tests
         }
 
         [Fact]
-        public void EnemiesDropOneItemInTenFromTheirGroupByProbability()
+        public void EnemiesDropItemsAtTheirRateFromTheirGroupByProbability()
         {
             using (GameSession game = new GameSession())
             {
                 StartStory(game);
-                Assert.Equal(2, Items.m_ItemDropDic[40001].Count(x => x == 1));
+                Assert.Equal(20, Items.m_ItemDropDic[40001].Count(x => x == 1));
                 ILookup<string, table_IngameItem_Info> drops = Items.m_IngameItemDic[40004].ToLookup(x => x.PrefabName);
                 Assert.Equal(100, drops.Sum(x => x.Count()));
                 Assert.Equal(40, drops["ItemGold"].Count());
