@@ -23,7 +23,8 @@ public class AnimatorController : MonoBehaviour
 
     public bool Is_Ani_Playing()
     {
-        return (m_AniStateInfo.IsName(m_AniName) && m_AniStateInfo.normalizedTime < m_AniStateInfo.length);
+        m_AniStateInfo = m_Animator.GetCurrentAnimatorStateInfo(0);
+        return (m_AniStateInfo.IsName(m_AniName) && m_AniStateInfo.normalizedTime < 1f);
     }
 
     public void Play(string p_Name)
