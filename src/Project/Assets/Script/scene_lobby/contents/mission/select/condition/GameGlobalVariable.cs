@@ -269,8 +269,8 @@ public class GallgDefine
 			"네트워크를 사용할 수 없는 환경 입니다.",
 			"Сеть недоступна.",
 			"无法使用网络的环境。",
-			"يجري الفحص في حالات الطوارىء",
-			"Masa perbaikan sistem darurat."
+			"الشبكة غير متوفرة.",
+			"Jaringan tidak tersedia."
 		};
 
 		public readonly static string[] DEF_Server_Periodic_Inspection_Msg_Arr =
