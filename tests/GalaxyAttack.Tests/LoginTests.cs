@@ -24,7 +24,7 @@ namespace GalaxyAttack.Tests
         }
 
         [Fact]
-        public void AppVersionOtherThanTheServersShowsTheUpdatePopupAndStaysInLogin()
+        public void AppVersionBelowTheServersLimitShowsTheUpdatePopupAndStaysInLogin()
         {
             using (GameSession game = new GameSession())
             {
@@ -35,6 +35,18 @@ namespace GalaxyAttack.Tests
                 Assert.Equal("LoginScene", EngineHost.ActiveScene);
                 Assert.True(GameSession.Shown("UIPopupInfo/m_ContentLabel"));
                 Assert.Empty(game.Server.Users);
+            }
+        }
+
+        [Fact]
+        public void AppVersionAboveTheServersLimitLogsIn()
+        {
+            using (GameSession game = new GameSession())
+            {
+                game.Server.Settings["AndroidLimitVersion"] = "0.9.5";
+                game.StartInLobby(null);
+
+                Assert.Single(game.Server.Users);
             }
         }
 

@@ -18,6 +18,26 @@ public partial class ServerManager
         
     }
 
+    private static bool IsVersionAtLeast(string p_Current, string p_Limit)
+    {
+        if (string.IsNullOrEmpty(p_Current) || string.IsNullOrEmpty(p_Limit))
+        {
+            return p_Current == p_Limit;
+        }
+        string[] v_Cur = p_Current.Split('.');
+        string[] v_Lim = p_Limit.Split('.');
+        int v_Count = System.Math.Max(v_Cur.Length, v_Lim.Length);
+        for (int i = 0; i < v_Count; i++)
+        {
+            int v_C = 0;
+            int v_L = 0;
+            if (i < v_Cur.Length && !int.TryParse(v_Cur[i].Trim(), out v_C)) return p_Current == p_Limit;
+            if (i < v_Lim.Length && !int.TryParse(v_Lim[i].Trim(), out v_L)) return p_Current == p_Limit;
+            if (v_C != v_L) return v_C > v_L;
+        }
+        return true;
+    }
+
     void on_net_server_state_request()
     {
         m_StrBuilder.Remove(0, m_StrBuilder.Length);
@@ -42,7 +62,7 @@ public partial class ServerManager
                     {
                         m_CurrntVersion = GallgUtility.GetAppVersion();
                         m_ServerVersion = v_ResultPacket.server_info.AndroidLimitVersion;
-                        if(0==string.Compare(m_CurrntVersion, m_ServerVersion))
+                        if(IsVersionAtLeast(m_CurrntVersion, m_ServerVersion))
 			            {
 				            DontDestroySingleton<MessageManager>.instance.SendMsg(e_message_manager.e_message_net_server_req_login_connect, null, null);
 			            }
