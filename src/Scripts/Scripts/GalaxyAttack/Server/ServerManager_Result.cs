@@ -562,11 +562,7 @@ public partial class ServerManager
                     m_PopupType = UIPopupInfo.PopupInfoType.Button1;
                     m_ErrorTitleStr = m_TextLocalManager.GetLocalizeText("Popup_Title_Notice");
                     m_ErrorMessageStr = m_TextLocalManager.GetLocalizeText("Contents_Shop_UnableBuy");
-                    m_ErrorAction = () =>
-                    {
-                        NormalSingleton<UIPopupSetting>.instance.m_CouponInput.isSelected = true;
-                        NormalSingleton<UIPopupSetting>.instance.m_CouponInput.value = string.Empty;
-                    };
+                    m_ErrorAction = null;
                     m_IsErrorCode = true;
                 }
                 break;
