@@ -131,6 +131,11 @@ namespace UnityEngine
 
         public void CrossFade(string stateName, float transitionDuration) { Play(stateName, -1, 0f); }
 
+        // CrossFade switches at once, so no transition is under way and there is no next state.
+        public bool IsInTransition(int layerIndex) { return false; }
+
+        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
+
         public void Stop()
         {
             m_StateTime = CurrentTime();

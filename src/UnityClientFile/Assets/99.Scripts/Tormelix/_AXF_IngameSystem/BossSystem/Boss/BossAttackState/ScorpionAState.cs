@@ -126,7 +126,7 @@ public class ScorpionAState : BossAttackState
     {
         m_Boss.Animator.CrossFade(m_AnimationStrArr[(int)m_AttackState.State],0.1f);
         yield return Yielders.EndOfFrame;
-        m_AnimationTime = m_Boss.Animator.GetCurrentAnimatorStateInfo(0).length;
+        m_AnimationTime = m_Boss.Animator.IsInTransition(0) ? m_Boss.Animator.GetNextAnimatorStateInfo(0).length : m_Boss.Animator.GetCurrentAnimatorStateInfo(0).length;
     }
 
     public void PlayShotCtrl(int p_Index)
