@@ -31,7 +31,7 @@ public class IngameUITest : MonoBehaviour
 
 	private void Awake()
 	{
-		m_Rect = new Rect(new Rect(new Vector2(Screen.width * 0.5f - 200, Screen.height * 0.5f - 150), new Vector2(1000, 150)));
+		m_Rect = new Rect(new Vector2(Screen.width * 0.5f - 200, Screen.height * 0.5f - 150), new Vector2(1000, 150));
 		guiStyle.fontSize = 100; //you can change the font size as you want  
 		guiStyle.normal.textColor = Color.white;
 
