@@ -61,12 +61,10 @@ public class InGameItemManager : NormalSingleton<InGameItemManager>
 
         List<int> tempList = new List<int>();
 
-        int forCount = tempInfo.ItemDrop;
-
         for (int i = 0; i < 100; i++)
         {
             int v_Value = 0;
-            if (i < forCount)
+            if (i < tempInfo.ItemDrop)
             {
                 v_Value = 1;
             }
