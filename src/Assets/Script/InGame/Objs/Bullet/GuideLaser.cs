@@ -13,7 +13,6 @@ public class GuideLaser : GuideBullet
 	protected override void _Update()
 	{
 		base._Update();
-		MoveHomingBullet();
 	}
 
 	public void SetGuideLaser(Vector2 p_Pos, Transform p_TargetTrans, Vector2 p_Vel, float p_Speed, float p_theta, Vector2 p_OldPos, Vector2 p_OldFwd, GuideLaser p_Prec = null)
